@@ -1,0 +1,6 @@
+namespace MPlayer_FormVer.DataClass
+{
+    public class EventData
+    {
+    }
+}
