@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DsPlayer;
 
@@ -6,6 +9,8 @@ namespace MPlayer_FormVer
 {
     public partial class MainForm : Form
     {
+        private readonly List<string> startFiles;
+
         /// <summary>
         /// 実行中のメイン画面
         /// </summary>
@@ -21,16 +26,144 @@ namespace MPlayer_FormVer
         /// </summary>
         public float FontMulti { get; set; } = 1f;
 
+        /// <summary>
+        /// 動画プレーヤ
+        /// </summary>
+        public VideoPlayer Player { get; private set; }
+
+        /// <summary>
+        /// ドライブレコーダーのフォルダ (コマンドライン引数のフォルダ)
+        /// </summary>
+        public string RecorderFolder { get; set; }
+
+        /// <param name="args">[前方動画] [後方動画] [ドライブレコーダーのフォルダ]</param>
         public MainForm(string[] args)
         {
             Instance = this;
             InitializeComponent();
             menuStrip.Font = Design.GetFont(menuStrip, Design.MainForm.MENU_FONT_SIZE);
+            labelStatus.Font = Design.GetFont(labelStatus, Design.MainForm.STATUS_LABEL_SIZE);
+
+            RecorderFolder = args.FirstOrDefault(Directory.Exists);
+            startFiles = args.Where(a => !Directory.Exists(a)).Take(2).ToList();
+
+            Player = new VideoPlayer(panelPlayer, Log.Dest, Application.StartupPath);
+            Player.StatusChanged += (s, e) => UpdateStatus();
+            Player.MediaChanged += (s, e) => UpdateStatus();
+            Player.DoubleClicked += (s, e) => Player.FullScreen = true;
+        }
+
+        private void MainForm_Shown(object sender, EventArgs e)
+        {
+            // 起動時に指定された動画: 1つ目は前方、2つ目は後方
+            for (int i = 0; i < startFiles.Count; i++)
+            {
+                Player.AddPlaylist(startFiles[i], false, i);
+            }
+            if (startFiles.Count > 0)
+            {
+                Player.Play(0);
+            }
+        }
+
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            timerStatus.Stop();
+            Player.Free();
+        }
+
+        private void OpenFrontMenuItem_Click(object sender, EventArgs e)
+        {
+            if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                Player.AddPlaylist(openFileDialog.FileNames.ToList(), true, 0);
+                Player.Play(0);
+            }
+        }
+
+        private void OpenRearMenuItem_Click(object sender, EventArgs e)
+        {
+            if (openFileDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                Player.AddPlaylist(openFileDialog.FileNames.ToList(), false, 1);
+                if (Player.CurrentIndex >= 0)
+                {
+                    Player.Play(Player.CurrentIndex, Player.PlayPosition);
+                }
+            }
+        }
+
+        private void ExitMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         private void AboutMenuItem_Click(object sender, EventArgs e)
         {
             MessageBox.Show(this, "Commit: " + GitInfo.CommitId(), aboutMenuItem.Text);
+        }
+
+        private void ButtonPlay_Click(object sender, EventArgs e)
+        {
+            if (Player.PlayState == VideoPlayer.PLAYSTATE.PLAYING) Player.Pause();
+            else Player.Play();
+        }
+
+        private void ButtonStop_Click(object sender, EventArgs e) => Player.Stop();
+
+        private void ButtonPrev_Click(object sender, EventArgs e) => Player.Prev();
+
+        private void ButtonNext_Click(object sender, EventArgs e) => Player.Next();
+
+        private void ButtonBwd_Click(object sender, EventArgs e) => Player.Bwd();
+
+        private void ButtonFwd_Click(object sender, EventArgs e) => Player.Fwd();
+
+        /// <summary>
+        /// メイン画面の前方・後方切替
+        /// </summary>
+        private void ButtonFrontRear_Click(object sender, EventArgs e)
+        {
+            switch (Player.PlayerScreen)
+            {
+                case VideoPlayer.PLAYERSCREEN.FRONT_REAR: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.REAR_FRONT; break;
+                case VideoPlayer.PLAYERSCREEN.REAR_FRONT: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.FRONT_REAR; break;
+                case VideoPlayer.PLAYERSCREEN.FRONT: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.REAR; break;
+                case VideoPlayer.PLAYERSCREEN.REAR: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.FRONT; break;
+            }
+        }
+
+        /// <summary>
+        /// 後方小画面の表示・非表示
+        /// </summary>
+        private void ButtonPinP_Click(object sender, EventArgs e)
+        {
+            switch (Player.PlayerScreen)
+            {
+                case VideoPlayer.PLAYERSCREEN.FRONT_REAR: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.FRONT; break;
+                case VideoPlayer.PLAYERSCREEN.FRONT: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.FRONT_REAR; break;
+                case VideoPlayer.PLAYERSCREEN.REAR_FRONT: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.REAR; break;
+                case VideoPlayer.PLAYERSCREEN.REAR: Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.REAR_FRONT; break;
+            }
+        }
+
+        private void TimerStatus_Tick(object sender, EventArgs e) => UpdateStatus();
+
+        /// <summary>
+        /// 再生位置 / 長さ
+        /// </summary>
+        private void UpdateStatus()
+        {
+            var state = Player.PlayState;
+            if (state == VideoPlayer.PLAYSTATE.PLAYING || state == VideoPlayer.PLAYSTATE.PAUSED)
+            {
+                labelStatus.Text = string.Format("{0}  {1:mm\\:ss\\.f} / {2:mm\\:ss\\.f}", state,
+                    TimeSpan.FromSeconds(Player.PlayPosition), TimeSpan.FromSeconds(Player.MediaLength));
+            }
+            else
+            {
+                labelStatus.Text = state.ToString();
+            }
         }
     }
 }
