@@ -14,6 +14,8 @@ namespace MPlayer_FormVer
         private ToolStripMenuItem openFrontMenuItem;
         private ToolStripMenuItem openRearMenuItem;
         private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem settingMenuItem;
+        private ToolStripMenuItem drvSettingMenuItem;
         private ToolStripMenuItem helpMenuItem;
         private ToolStripMenuItem aboutMenuItem;
         private Panel panelPlayer;
@@ -50,6 +52,8 @@ namespace MPlayer_FormVer
             this.openFrontMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openRearMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.settingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.drvSettingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.panelPlayer = new System.Windows.Forms.Panel();
@@ -73,6 +77,7 @@ namespace MPlayer_FormVer
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileMenuItem,
+            this.settingMenuItem,
             this.helpMenuItem});
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
             this.menuStrip.Name = "menuStrip";
@@ -105,6 +110,19 @@ namespace MPlayer_FormVer
             this.exitMenuItem.Name = "exitMenuItem";
             this.exitMenuItem.Text = "終了";
             this.exitMenuItem.Click += new System.EventHandler(this.ExitMenuItem_Click);
+            // 
+            // settingMenuItem
+            // 
+            this.settingMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.drvSettingMenuItem});
+            this.settingMenuItem.Name = "settingMenuItem";
+            this.settingMenuItem.Text = "設定";
+            // 
+            // drvSettingMenuItem
+            // 
+            this.drvSettingMenuItem.Name = "drvSettingMenuItem";
+            this.drvSettingMenuItem.Text = "ドライブレコーダー設定";
+            this.drvSettingMenuItem.Click += new System.EventHandler(this.DrvSettingMenuItem_Click);
             // 
             // helpMenuItem
             // 

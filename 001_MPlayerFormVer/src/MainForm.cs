@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DsPlayer;
+using MPlayer_FormVer.ChildForms;
 
 namespace MPlayer_FormVer
 {
@@ -43,6 +44,7 @@ namespace MPlayer_FormVer
             InitializeComponent();
             menuStrip.Font = Design.GetFont(menuStrip, Design.MainForm.MENU_FONT_SIZE);
             labelStatus.Font = Design.GetFont(labelStatus, Design.MainForm.STATUS_LABEL_SIZE);
+            drvSettingMenuItem.Text = Properties.Resources.STRING_TITLE_DRV_SETTING;
 
             RecorderFolder = args.FirstOrDefault(Directory.Exists);
             startFiles = args.Where(a => !Directory.Exists(a)).Take(2).ToList();
@@ -96,6 +98,26 @@ namespace MPlayer_FormVer
         private void ExitMenuItem_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// ドライブレコーダーの設定 (フォルダ未指定ならフォルダを選ぶ)
+        /// </summary>
+        private void DrvSettingMenuItem_Click(object sender, EventArgs e)
+        {
+            if (RecorderFolder == null)
+            {
+                var picker = new FolderPicker();
+                if (picker.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                RecorderFolder = picker.Path;
+            }
+            using (var setting = new SettingWindow(RecorderFolder))
+            {
+                setting.ShowDialog(this);
+            }
         }
 
         private void AboutMenuItem_Click(object sender, EventArgs e)
