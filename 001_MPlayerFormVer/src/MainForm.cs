@@ -5,12 +5,19 @@ using System.Linq;
 using System.Windows.Forms;
 using DsPlayer;
 using MPlayer_FormVer.ChildForms;
+using XmlParser;
 
 namespace MPlayer_FormVer
 {
     public partial class MainForm : Form
     {
         private readonly List<string> startFiles;
+        private readonly SecretFeature secretFeature;
+
+        /// <summary>
+        /// プログラムの設定ファイル (プログラムと同じフォルダ)
+        /// </summary>
+        private static readonly string SettingsPath = Path.Combine(Application.StartupPath, "Settings.xml");
 
         /// <summary>
         /// 実行中のメイン画面
@@ -33,6 +40,11 @@ namespace MPlayer_FormVer
         public VideoPlayer Player { get; private set; }
 
         /// <summary>
+        /// プログラムの設定
+        /// </summary>
+        public Settings Settings { get; private set; }
+
+        /// <summary>
         /// ドライブレコーダーのフォルダ (コマンドライン引数のフォルダ)
         /// </summary>
         public string RecorderFolder { get; set; }
@@ -49,10 +61,22 @@ namespace MPlayer_FormVer
             RecorderFolder = args.FirstOrDefault(Directory.Exists);
             startFiles = args.Where(a => !Directory.Exists(a)).Take(2).ToList();
 
-            Player = new VideoPlayer(panelPlayer, Log.Dest, Application.StartupPath);
+            Settings = Settings.Load(SettingsPath);
+            Log = new LogWriter((LogWriter.OUTPUT_DEST)Settings.DebugOut, Application.StartupPath);
+            Player = new VideoPlayer(panelPlayer, (LogWriter.OUTPUT_DEST)Settings.DebugOut, Application.StartupPath, string.Empty, Settings.VrenderFront, Settings.VrenderRear);
             Player.StatusChanged += (s, e) => UpdateStatus();
             Player.MediaChanged += (s, e) => UpdateStatus();
             Player.DoubleClicked += (s, e) => Player.FullScreen = true;
+
+            secretFeature = new SecretFeature()
+            {
+                Parent = helpMenuItem,
+                Brother = aboutMenuItem,
+                Settings = Settings,
+                Player = Player,
+                FrontRear = buttonFrontRear,
+                PinP = buttonPinP,
+            };
         }
 
         private void MainForm_Shown(object sender, EventArgs e)
@@ -72,6 +96,7 @@ namespace MPlayer_FormVer
         {
             timerStatus.Stop();
             Player.Free();
+            Settings.Save(SettingsPath);
         }
 
         private void OpenFrontMenuItem_Click(object sender, EventArgs e)
@@ -122,6 +147,7 @@ namespace MPlayer_FormVer
 
         private void AboutMenuItem_Click(object sender, EventArgs e)
         {
+            secretFeature.OpenSecretFeature();
             MessageBox.Show(this, "Commit: " + GitInfo.CommitId(), aboutMenuItem.Text);
         }
 

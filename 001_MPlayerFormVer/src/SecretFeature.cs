@@ -60,8 +60,7 @@ namespace MPlayer_FormVer
         private List<ToolStripMenuItem> rearVideoLists = new List<ToolStripMenuItem>();
 
         /// <summary>
-        /// Clicks still needed before the menu appears. Starting at 2, the third call to
-        /// OpenSecretFeature adds it.
+        /// Counts the calls to OpenSecretFeature down from 2: the fourth call adds the menu.
         /// </summary>
         private int secretCount = 2;
 
@@ -183,8 +182,7 @@ namespace MPlayer_FormVer
             }
             // Counts down 2, 1, 0, -1: the first three calls return false, and the fourth opens
             // the menu and resets the counter to 2.
-            secretCount--;
-            if(secretCount >= 0)
+            if(secretCount-- >= 0)
             {
                 return false;
             }
@@ -240,7 +238,7 @@ namespace MPlayer_FormVer
 
         private void SecretMenuItem_DropDownOpening(object sender, EventArgs e)
         {
-            sbysMenuItem.Checked = Player.PlayerScreen == VideoPlayer.PLAYERSCREEN.SideBySide1010;
+            sbysMenuItem.Checked = Player.PlayerScreen == VideoPlayer.PLAYERSCREEN.SIDE_BY_SIDE;
             showManualZoomPositionMenuItem.Checked = Settings.ShowZoomPosition;
         }
 
@@ -341,7 +339,7 @@ namespace MPlayer_FormVer
             // side-by-side is on and the click switches back to picture-in-picture.
             if (sbysMenuItem.Checked)
             {
-                Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.PinP;
+                Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.FRONT_REAR;
                 FrontRear.Visible = PinP.Visible = true;
 
                 // Rear view takes a third of the size in picture-in-picture and equal size side by
@@ -351,7 +349,7 @@ namespace MPlayer_FormVer
             }
             else
             {
-                Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.SideBySide1010;
+                Player.PlayerScreen = VideoPlayer.PLAYERSCREEN.SIDE_BY_SIDE;
                 FrontRear.Visible = PinP.Visible = false;
 
                 Player.RearRatio = 1;
