@@ -250,7 +250,7 @@ namespace DirectShowLib
         private void OwnerDoubleClick(object sender, EventArgs e)
         {
             Control target = Control.FromHandle(drain);
-            if (target == null) return;
+            if (target == null || Graph == null) return; // a renderer taken out of its graph hears no more clicks
             var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             wndProc.Invoke(target, new object[] { Message.Create(drain, WM_LBUTTONDBLCLK, IntPtr.Zero, IntPtr.Zero) });
         }

@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DsPlayer;
 using MPlayer_FormVer;
 using Xunit;
 using static DsPlayer.VideoPlayer;
@@ -35,6 +40,38 @@ namespace MPlayer.Tests.Main
                 Assert.Equal(PLAYSTATE.PAUSED, player.GetState());
                 Click(form, "buttonStop");
                 Assert.Equal(PLAYSTATE.STOPPED, player.GetState());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ADoubleClickOnThePictureOpensFullScreenOnceAfterTheGraphIsRebuilt()
+        {
+            using (var form = new MainForm(new[] { TestVideos.Front, TestVideos.Rear }))
+            {
+                form.Show();
+                var player = form.Player;
+                Assert.True(Pump.Until(() => player.PlayState == PLAYSTATE.PLAYING, 5));
+                Click(form, "buttonPinP");
+                var front = ((List<Panel>)typeof(VideoPlayer).GetField("panels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player))[0];
+                Cursor.Position = front.PointToScreen(new Point(front.Width / 2, front.Height / 2));
+
+                int opened = 0;
+                var closer = new Timer { Interval = 300 };
+                closer.Tick += (s, e) =>
+                {
+                    var full = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FullWindow" && f.Visible);
+                    if (full == null) return;
+                    opened++;
+                    full.Close();
+                };
+                closer.Start();
+                // the stand-in renderer hears the double click as its owner panel's event
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(front, new object[] { EventArgs.Empty });
+                closer.Stop();
+
+                Assert.Equal(1, opened);
+                Assert.False(player.FullScreen);
                 form.Close();
             }
         }
