@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DsPlayer;
+using MPlayer.Tests.Player;
 using MPlayer_FormVer;
 using Xunit;
 using static DsPlayer.VideoPlayer;
@@ -53,7 +52,7 @@ namespace MPlayer.Tests.Main
                 var player = form.Player;
                 Assert.True(Pump.Until(() => player.PlayState == PLAYSTATE.PLAYING, 5));
                 Click(form, "buttonPinP");
-                var front = ((List<Panel>)typeof(VideoPlayer).GetField("panels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player))[0];
+                var front = PlayerHost.Panels(player)[0];
                 Cursor.Position = front.PointToScreen(new Point(front.Width / 2, front.Height / 2));
 
                 int opened = 0;

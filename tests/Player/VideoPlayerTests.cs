@@ -23,8 +23,12 @@ namespace MPlayer.Tests.Player
             Form.Controls.Add(Panel);
             Form.Show();
             Player = new VideoPlayer(Panel, LogWriter.OUTPUT_DEST.NONE, TestVideos.Dir);
-            screens = ((List<Panel>)typeof(VideoPlayer).GetField("panels", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Player)).ToArray();
+            screens = Panels(Player).ToArray();
         }
+
+        /// <summary>The panels a player lays out: front (0) and rear (1).</summary>
+        public static List<Panel> Panels(VideoPlayer player) =>
+            (List<Panel>)typeof(VideoPlayer).GetField("panels", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(player);
 
         /// <summary>The front (0) and rear (1) panels the player lays out.</summary>
         public Panel Screen(int index) => screens[index];
