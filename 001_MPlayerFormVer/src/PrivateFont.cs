@@ -79,9 +79,8 @@ public static class PrivateFont
 
             PFonts.AddMemoryFont(FontData, fontRes_.Length);
 
-            Marshal.FreeCoTaskMem(FontData);
-            // Zeroing the pointer after every free lets the finally block skip it, so the buffer
-            // is freed exactly once on each path.
+            // The collection reads the font from this buffer for as long as it lives, so once it
+            // is added the buffer is kept: zeroing the pointer lets the finally block skip it.
             FontData = IntPtr.Zero;
             return true;
         }

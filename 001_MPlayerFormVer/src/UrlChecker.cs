@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace MPlayer_FormVer
@@ -172,18 +173,39 @@ namespace MPlayer_FormVer
 
                 if (bWebBrowser_)
                 {
-                    using (WebBrowser wb = new WebBrowser())
+                    // The browser control needs a single-threaded apartment, which the worker's
+                    // pool thread is not, so it runs on a thread of its own; its failure is
+                    // rethrown here.
+                    Exception browserEx_ = null;
+                    Thread browserThread_ = new Thread(() =>
                     {
-                        wb.Navigate(serverURL_);
-                        // Navigate returns before the page loads, so messages are pumped until
-                        // loading completes and DocumentText is filled.
-                        while (wb.IsBusy || wb.ReadyState != WebBrowserReadyState.Complete)
+                        try
                         {
-                            Application.DoEvents();
+                            using (WebBrowser wb = new WebBrowser())
+                            {
+                                wb.Navigate(serverURL_);
+                                // Navigate returns before the page loads, so messages are pumped until
+                                // loading completes and DocumentText is filled.
+                                while (wb.IsBusy || wb.ReadyState != WebBrowserReadyState.Complete)
+                                {
+                                    Application.DoEvents();
+                                }
+                                // Removing the pre tags lets key lines wrapped in them still start with
+                                // their key.
+                                data_ = wb.DocumentText.Replace("</pre>", string.Empty).Replace("<pre>", string.Empty);
+                            }
                         }
-                        // Removing the pre tags lets key lines wrapped in them still start with
-                        // their key.
-                        data_ = wb.DocumentText.Replace("</pre>", string.Empty).Replace("<pre>", string.Empty);
+                        catch (Exception ex)
+                        {
+                            browserEx_ = ex;
+                        }
+                    });
+                    browserThread_.SetApartmentState(ApartmentState.STA);
+                    browserThread_.Start();
+                    browserThread_.Join();
+                    if (browserEx_ != null)
+                    {
+                        throw browserEx_;
                     }
                 }
 

@@ -54,6 +54,7 @@ namespace MPlayer_FormVer
                     // the content stays in the text.
                     fileText = webb.DocumentText.Replace("</pre>", string.Empty)
                         .Replace("<pre>", string.Empty);
+                    webb.Dispose();
                     if (string.IsNullOrEmpty(fileText))
                     {
                         return false;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -184,6 +185,26 @@ namespace MPlayer.Tests.Main
             Font font = PrivateFont.GetFont(0, 12f);
             Assert.NotNull(font);
             Assert.Equal(12f, font.Size);
+        }
+    }
+
+    public class VideoStillListsTests
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static System.Collections.Generic.Dictionary<string, string> RearVideosOfADroppedList()
+        {
+            var lists = new MPlayer_FormVer.DataClass.VideoStillLists();
+            lists.RearVideos.Add("REAR0001.MP4", "R");
+            return lists.RearVideos;
+        }
+
+        [Fact]
+        public void ACollectionKeptByACallerOutlivesItsOwner()
+        {
+            var rear = RearVideosOfADroppedList();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Single(rear);
         }
     }
 }

@@ -1284,7 +1284,7 @@ namespace MPlayer_FormVer.ChildForms
             this.labelBatteryPlus.Name = "labelBatteryPlus";
             this.labelBatteryPlus.Size = new System.Drawing.Size(81, 21);
             this.labelBatteryPlus.TabIndex = 77;
-            this.labelBatteryPlus.Text = "Child Lock";
+            this.labelBatteryPlus.Text = "Battery Plus";
             // 
             // panelBatteryPlus
             // 

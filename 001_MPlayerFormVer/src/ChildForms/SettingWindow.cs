@@ -182,12 +182,14 @@ namespace MPlayer_FormVer.ChildForms
 
             buttonCancel.Text = Properties.Resources.STRING_CANCEL;
 
-            // Each control gets its own ToolTip, which stays visible for 10 seconds.
+            // Each control gets its own ToolTip, which stays visible for 10 seconds and is
+            // released with the window.
             Action<Control, string> assignInfoTip2 = (c, str2) =>
             {
                 ToolTip tp = new ToolTip();
                 tp.AutoPopDelay = 10000;
                 tp.SetToolTip(c, str2);
+                Disposed += (s, e) => tp.Dispose();
             };
 
             assignInfoTip2(picBox_ParkRecTime, Properties.Resources.STRING_PARKREC_TIME_INFO);

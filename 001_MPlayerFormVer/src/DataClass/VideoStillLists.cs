@@ -18,15 +18,6 @@ namespace MPlayer_FormVer.DataClass
             InPictures = new Dictionary<string, string>();
         }
         /// <summary>
-        /// The finalizer empties every collection. Any caller still holding one of the dictionaries
-        /// or lists will see it emptied.
-        /// </summary>
-        ~VideoStillLists()
-        {
-            Clear();
-        }
-
-        /// <summary>
         /// Only front videos carry DCFInfo. Rear and in-cabin entries map to plain strings.
         /// </summary>
         public Dictionary<string, DCFInfo> FrontVideos
