@@ -2250,10 +2250,11 @@ namespace DsPlayer
                         }
                         switch (cntrolsClicked.Count)
                         {
-                            // -1 means no visible panel is under the cursor.
+                            // -1 means no visible panel is under the cursor; such a double click
+                            // is not passed on, as there is no picture to show full screen.
                             case 0:
                                 fullScrnCnt = -1;
-                                break;
+                                return;
                             case 1:
                                 fullScrnCnt = cntrolsClicked[0];
                                 break;
@@ -2950,6 +2951,8 @@ namespace DsPlayer
                     Click += FullWindow_Click;
                     Shown += FullWindow_Shown;
                     Application.AddMessageFilter(this);
+                    // A disposed window, replaced by the next full screen, takes its filter with it.
+                    Disposed += (s, e) => Application.RemoveMessageFilter(this);
                 }
 
 
@@ -3077,7 +3080,10 @@ namespace DsPlayer
                         ms.Write(data, 0, data.Length); // 画像データを流し込む
                         // The stream is rewound so the decoder reads from the new header.
                         ms.Seek(0, SeekOrigin.Begin);
-                        return Image.FromStream(ms); // ストリームからBitMap画像形式で画像を作る
+                        // The image is copied, as one read from a stream needs that stream for
+                        // its whole life.
+                        using (Image streamImg = Image.FromStream(ms)) // ストリームからBitMap画像形式で画像を作る
+                            return new Bitmap(streamImg);
                     }
                 }
                 catch (Exception e)
@@ -3234,13 +3240,14 @@ namespace DsPlayer
             /// <summary>
             /// デストラクタ
             /// </summary>
-            ~QTLP()
+            protected override void Dispose(bool disposing)
             {
                 btimerStop = true;
                 this.timer.Stop();
                 this.timer.Dispose();
                 FreeResource();
                 playList.Clear();
+                base.Dispose(disposing);
             }
 
             /// <summary>
@@ -4377,7 +4384,7 @@ namespace DsPlayer
                 string filePath = Path.GetFullPath(filePath_); // FullPathにしとかないとデフォルトパスが起動フォルダになる。
                 // The temp name has no random part, so two calls in the same hundredth of a second
                 // share one file.
-                string tempImgPath = Path.Combine(Path.GetTempPath(), "temp_" + DateTime.Now.ToString("HHMMssff") + ".BMP");
+                string tempImgPath = Path.Combine(Path.GetTempPath(), "temp_" + DateTime.Now.ToString("HHmmssff") + ".BMP");
                 Image img;
 
                 using (var p = new Process())
@@ -4398,7 +4405,11 @@ namespace DsPlayer
                 {
                     using (FileStream fileStream = File.OpenRead(tempImgPath))
                     {
-                        img = Image.FromStream(fileStream);
+                        // The image reads from a copy in memory that lives as long as it does, as
+                        // the file is closed and deleted below.
+                        MemoryStream imgStream = new MemoryStream();
+                        fileStream.CopyTo(imgStream);
+                        img = Image.FromStream(imgStream);
                         // Mirroring flips the read image horizontally, to match a mirrored
                         // display.
                         if (reversed_)
@@ -4828,7 +4839,7 @@ namespace DsPlayer
                 else
                 {
                     // RenderFileで組み立て
-                    if (this.build.RenderFile(path_, path_) == 0)
+                    if (this.build.RenderFile(path_, null) == 0)
                     {
                         // The RenderFile fallback lets the graph choose all filters itself. The
                         // video and audio interfaces come from the graph rather than from named

@@ -66,7 +66,11 @@ namespace MPlayer.Tests.Main
                 };
                 closer.Start();
                 // the stand-in renderer hears the double click as its owner panel's event
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(front, new object[] { EventArgs.Empty });
+                var onDoubleClick = typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                onDoubleClick.Invoke(front, new object[] { EventArgs.Empty });
+                // with no panel under the cursor (here the menu) there is nothing to show full screen
+                Cursor.Position = form.PointToScreen(Point.Empty);
+                onDoubleClick.Invoke(front, new object[] { EventArgs.Empty });
                 closer.Stop();
 
                 Assert.Equal(1, opened);
