@@ -27,6 +27,9 @@ namespace MPlayer.Tests
         /// <summary>3 s at 352x288 with a sine tone.</summary>
         public static string Rear => Make("rear.mp4", "-f lavfi -i testsrc2=size=352x288:rate=25:duration=3 -f lavfi -i sine=duration=3 -shortest");
 
+        /// <summary>1 s at 352x288 in ffmpeg's smooth-streaming form, whose track header is version 1.</summary>
+        public static string Version1 => Make("version1.ismv", "-f lavfi -i testsrc2=size=352x288:rate=25:duration=1");
+
         public static string Second => Make("second.mp4", "-f lavfi -i testsrc=size=320x240:rate=25:duration=3");
 
         /// <summary>Left half red, right half blue.</summary>

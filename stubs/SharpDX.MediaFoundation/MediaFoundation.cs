@@ -149,7 +149,8 @@ namespace SharpDX.MediaFoundation
         {
             actualStreamIndex = 0;
             timestamp = position;
-            byte[] frame = file.DecodeFrame(position / 10000000d, "bgra", false);
+            // As with Media Foundation's reader, no frame starts at or after the end of the stream.
+            byte[] frame = position >= (long)(file.Duration * 10000000) ? null : file.DecodeFrame(position / 10000000d, "bgra", false);
             streamFlags = frame == null ? SourceReaderFlags.Endofstream : SourceReaderFlags.None;
             return frame == null ? null : new Sample(frame);
         }

@@ -54,6 +54,13 @@ namespace MPlayer.Tests.ThumbCreate
             Run(TestVideos.Rear, output);
             using (var native = new Bitmap(output))
                 Assert.Equal(new Size(352, 288), native.Size);
+
+            // a position past the end gives the last frame
+            string last = Path.Combine(TestVideos.Dir, "mflast.jpg");
+            Run(TestVideos.Front, last, "5", "160", "120");
+            using (var jpeg = new Bitmap(last))
+            using (var expected = new Bitmap(TestVideos.Make("ref3s.bmp", "-sseof -0.04 -i \"" + TestVideos.Front + "\" -frames:v 1 -s 160x120")))
+                Assert.True(Difference(jpeg, expected) < 12);
         }
 
         [Fact]
@@ -92,6 +99,10 @@ namespace MPlayer.Tests.ThumbCreate
             Assert.Equal(25, info.FrameRate, 1);
             Assert.Equal("avc1", info.VideoCodec);
             Assert.Equal("mp4a", info.AudioCodec);
+
+            // ffmpeg writes a smooth-streaming file's track header as version 1 (64-bit times)
+            var version1 = new global::ThumbCreate.MP4BoxRead(TestVideos.Version1);
+            Assert.Equal(new[] { 352, 288 }, new[] { version1.Width, version1.Height });
         }
 
         [Fact]

@@ -52,9 +52,9 @@ namespace MfThumbCreate {
                     var param_ = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality_);
                     p.Param[0] = param_;
                     var codec_ = ImageCodecInfo.GetImageEncoders().Where(d => d.FormatID == ImageFormat.Jpeg.Guid).FirstOrDefault();
-                    // When both sizes are zero, the frame keeps its native size. Otherwise it is
+                    // When either size is zero, the frame keeps its native size. Otherwise it is
                     // stretched to exactly width by height.
-                    if ( width_ == 0 && height_ == 0 ) {
+                    if ( width_ == 0 || height_ == 0 ) {
                         resized_.Save(output_, codec_, p);
                     }
                     else {
@@ -105,14 +105,23 @@ namespace MfThumbCreate {
 
 
                         // The position is given in seconds, and Media Foundation uses
-                        // 100-nanosecond units, so 1.5 s becomes 15,000,000. It is clamped to the
-                        // duration so it cannot seek past the end.
-                        var posSec_ = Math.Min((long)(pos_ * 10000000), duration);
+                        // 100-nanosecond units, so 1.5 s becomes 15,000,000. It is clamped to just
+                        // before the end, where the last frame still lies, as no sample is read at
+                        // the end of the stream.
+                        var posSec_ = Math.Min((long)(pos_ * 10000000), duration - 1);
                         sourceReader.SetCurrentPosition(posSec_);
 
-                        // Only one sample is read after seeking. That sample is the frame that
-                        // gets saved.
-                        using ( var sample = sourceReader.ReadSample(SourceReaderIndex.FirstVideoStream, 0, out _, out _, out _) ) {
+                        // The seek lands on the key frame at or before the position, so samples are
+                        // read until one reaches it. The last sample read is the frame that gets
+                        // saved, also when the stream ends first.
+                        var sample = sourceReader.ReadSample(SourceReaderIndex.FirstVideoStream, 0, out _, out _, out long time_);
+                        while ( sample != null && time_ < posSec_ ) {
+                            var next_ = sourceReader.ReadSample(SourceReaderIndex.FirstVideoStream, 0, out _, out _, out time_);
+                            if ( next_ == null ) break;
+                            sample.Dispose();
+                            sample = next_;
+                        }
+                        using ( sample ) {
                             using ( var buffer = sample.ConvertToContiguousBuffer() ) {
                                 var dataPtr = buffer.Lock(out _, out int currentLength);
                                 var bitmap = new Bitmap(imageRect.Width, imageRect.Height, PixelFormat.Format32bppRgb);

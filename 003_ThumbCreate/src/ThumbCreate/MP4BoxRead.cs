@@ -47,6 +47,7 @@ namespace ThumbCreate
                     if (ftypPosition == -1)
                     {
                         log.AppendLine("no ftyp box. it may not be MP4 file.");
+                        Logs = log.ToString();
                         return;
                     }
 
@@ -62,6 +63,7 @@ namespace ThumbCreate
                     if (size < 8)
                     {
                         log.AppendLine("box size is too small (Min size = 8). returned.");
+                        Logs = log.ToString();
                         return;
                     }
 
@@ -94,11 +96,19 @@ namespace ThumbCreate
                         // read box name
                         string name = Encoding.ASCII.GetString(br.ReadBytes(4));
 
-                        // A size of 0 or 1 (box to end of file, or 64-bit size) also stops parsing
-                        // here.
+                        // A size of 1 puts a 64-bit size after the name, as on a media box over
+                        // 4 GB, and 0 makes the box run to the end of the file; such a box is
+                        // skipped whole.
+                        if (size == 1 || size == 0)
+                        {
+                            fs.Seek(size == 1 ? (long)UInt64fromBE(br.ReadBytes(8)) - 16 : fs.Length - fs.Position, SeekOrigin.Current);
+                            continue;
+                        }
+
                         if (size < 8)
                         {
                             log.AppendLine("box size is too small (Min size = 8). returned.");
+                            Logs = log.ToString();
                             return;
                         }
 
@@ -149,12 +159,15 @@ namespace ThumbCreate
                                 byte[] tkhdBytes = ReadBoxBody(br, size);
                                 // 76-32bit (width
                                 // 80-32bit (height
-                                tkhd.Duration = UInt32fromBE(tkhdBytes, 20);
+                                // Version 1 widens the two times and the duration to 64 bits,
+                                // which moves the duration to 28 and the size 12 bytes on.
+                                int tkhdShift = tkhdBytes[0] == 0 ? 0 : 12;
+                                tkhd.Duration = tkhdShift == 0 ? UInt32fromBE(tkhdBytes, 20) : UInt64fromBE(tkhdBytes, 28);
                                 // Width and height sit at bytes 76 and 80 of a version 0 body;
                                 // their upper 16 bits are the integer part of a 16.16 fixed-point
                                 // value.
-                                tkhd.Width = UInt32fromBE(tkhdBytes, 76);
-                                tkhd.Height = UInt32fromBE(tkhdBytes, 80);
+                                tkhd.Width = UInt32fromBE(tkhdBytes, 76 + tkhdShift);
+                                tkhd.Height = UInt32fromBE(tkhdBytes, 80 + tkhdShift);
 
                                 moov.Trak.Last().Tkhd.Add(tkhd);
                                 break;
@@ -487,7 +500,8 @@ namespace ThumbCreate
                     }
                 }
 
-                if (bMatch)
+                // A prefix alone is no match: the window must be full.
+                if (bMatch && temp.Count == patternLen)
                 {
                     // Position is just after the last matched byte; subtracting the length gives
                     // where the pattern begins.

@@ -218,8 +218,9 @@ namespace ThumbCreate
 
                         BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                         encoder.Frames.Add(BitmapFrame.Create(rtb));
-                        // Each pass appends another bitmap to the same stream; FromStream reads
-                        // from the start, where the first one sits.
+                        // Each pass replaces the bitmap in the stream, so FromStream, which reads
+                        // from the start, gets this pass's render.
+                        ms.SetLength(0);
                         encoder.Save(ms);
 
                         img = System.Drawing.Image.FromStream(ms);

@@ -241,9 +241,8 @@ namespace ThumbCreate {
 		public List<MINF> Minf { get; set; } = new List<MINF>();
 
 		public MDIA() {
-			// The name set here is "media" rather than the four-letter box code, and it shows up
-			// that way in the dump output.
-			Name = "media";
+			// The four-letter box code, as it shows up in the dump output.
+			Name = "mdia";
 		}
 
 		public string ToString() {
