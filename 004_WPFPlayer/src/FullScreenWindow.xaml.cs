@@ -62,9 +62,10 @@ namespace WPFPlayer
         public void SetVisual(System.Windows.Controls.MediaElement elm)
         {
             vBrush.Visual = elm;
-            // A zero NaturalVideoHeight, as before the media has opened, gives an infinite or NaN
-            // aspect.
-            VideoAspect = (double)elm.NaturalVideoWidth / elm.NaturalVideoHeight;
+            // A zero NaturalVideoHeight, as before the media has opened, would give an infinite
+            // or NaN aspect, so the aspect then keeps its last value (16:9 at first).
+            if (elm.NaturalVideoHeight > 0)
+                VideoAspect = (double)elm.NaturalVideoWidth / elm.NaturalVideoHeight;
 
         }
 

@@ -30,6 +30,7 @@ namespace WPFPlayer
           if (addr == -1)
           {
             logs.AppendLine("no ftyp box. it may not be MP4 file.");
+            Logs = logs.ToString();
             return;
           }
 
@@ -42,6 +43,7 @@ namespace WPFPlayer
           if (size < 8)
           {
             logs.AppendLine("box size is too small (Min size = 8). returned.");
+            Logs = logs.ToString();
             return;
           }
 
@@ -69,9 +71,18 @@ namespace WPFPlayer
             size = UInt32fromBE(br.ReadBytes(4));
             string boxType = Encoding.ASCII.GetString(br.ReadBytes(4));
 
+            // A size of 1 puts a 64-bit size after the type, as on a media box over 4 GB, and 0
+            // makes the box run to the end of the file; such a box is skipped whole.
+            if (size == 1 || size == 0)
+            {
+              _ = fs.Seek(size == 1 ? (long)UInt64fromBE(br.ReadBytes(8)) - 16 : fs.Length - fs.Position, SeekOrigin.Current);
+              continue;
+            }
+
             if (size < 8)
             {
               logs.AppendLine("box size is too small (Min size = 8). returned.");
+              Logs = logs.ToString();
               return;
             }
 
@@ -125,12 +136,14 @@ namespace WPFPlayer
 
                   byte[] data = br.ReadBytes((int)size - 8);
                   // Offsets are into the body after the 8-byte header; these positions match the
-                  // version 0 layout with 32-bit times.
-                  tkhd.Duration = UInt32fromBE(data, 20);
+                  // version 0 layout with 32-bit times. Version 1 widens the two times and the
+                  // duration to 64 bits, which moves the duration to 28 and the size 12 bytes on.
+                  int shift = data[0] == 0 ? 0 : 12;
+                  tkhd.Duration = shift == 0 ? UInt32fromBE(data, 20) : UInt64fromBE(data, 28);
                   // Width and height are stored as 16.16 fixed point, so the raw value here
                   // carries the integer part in its upper 16 bits.
-                  tkhd.Width = UInt32fromBE(data, 76);
-                  tkhd.Height = UInt32fromBE(data, 80);
+                  tkhd.Width = UInt32fromBE(data, 76 + shift);
+                  tkhd.Height = UInt32fromBE(data, 80 + shift);
 
                   moov.Trak.Last().Tkhd.Add(tkhd);
                   continue;
@@ -336,8 +349,8 @@ namespace WPFPlayer
           } // while (fs.Position < fs.Length)
 
           logs.AppendLine(moov.ToString());
-          // Logs is assigned only on reaching the end of the file or on an exception; early
-          // returns leave it unset.
+          // Logs is assigned on reaching the end of the file, on an early return or on an
+          // exception; only a missing file leaves it unset.
           Logs = logs.ToString();
           logs.Clear();
         } // using (BinaryReader br), using stream
@@ -421,7 +434,8 @@ namespace WPFPlayer
             break;
           }
         }
-        if (flag)
+        // A prefix alone is no match: the window must be full.
+        if (flag && buffer.Count == pLen)
         {
           // Returns the offset of the pattern's first byte, since Position is already past its
           // last byte.

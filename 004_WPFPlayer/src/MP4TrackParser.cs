@@ -310,7 +310,7 @@ namespace WPFPlayer
         public MDIA()
         {
             // This label is printed as the box name in the dump.
-            Name = "media";
+            Name = "mdia";
         }
 
         public string ToString()

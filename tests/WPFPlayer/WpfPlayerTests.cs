@@ -98,6 +98,14 @@ namespace MPlayer.Tests.WPFPlayer
             Assert.Equal(288, info.Height);
             Assert.Equal(3, info.MediaLength, 1);
             Assert.Equal(25, info.FrameRate, 1);
+
+            var version1 = new MP4BoxRead(TestVideos.Version1);
+            Assert.Equal(new[] { 352, 288 }, new[] { version1.Width, version1.Height });
+
+            // a media box with a 64-bit size field before moov is skipped whole
+            byte[] largeMdat = Mp4Bytes.Box(1, "mdat", new byte[] { 0, 0, 0, 0, 0, 0, 0, 32 }, new byte[16]);
+            var large = new MP4BoxRead(Mp4Bytes.Write("largemdat.mp4", Mp4Bytes.Ftyp, largeMdat, Mp4Bytes.Moov(TestVideos.Rear)));
+            Assert.Equal(352, large.Width);
         }
     }
 }
