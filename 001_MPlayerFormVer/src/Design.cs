@@ -72,7 +72,7 @@ namespace MPlayer_FormVer
             public static readonly float LABEL_SIZE = 10.5f;
             public static readonly float BUTTON_LABEL_SIZE = 10;
         }
-        public class BAKCUP
+        public class BACKUP
         {
             public static readonly float LABEL_SIZE = 10.5f;
             public static readonly float BUTTON_LABEL_SIZE = 10;

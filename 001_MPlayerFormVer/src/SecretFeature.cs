@@ -147,11 +147,8 @@ namespace MPlayer_FormVer
 
             // The numeric boxes are hosted inside drop-downs so values are edited in place rather
             // than through a dialog.
-            ToolStripControlHost tch = new ToolStripControlHost(numMaxZoomLv);
-            mapZoomMenuItem.DropDownItems.Add(tch);
-
-            ToolStripControlHost tch2 = new ToolStripControlHost(numDebugOut);
-            debugOutMenuItem.DropDownItems.Add(tch2);
+            mapZoomMenuItem.DropDownItems.Add(new ToolStripControlHost(numMaxZoomLv));
+            debugOutMenuItem.DropDownItems.Add(new ToolStripControlHost(numDebugOut));
         }
 
         /// <summary>
@@ -229,7 +226,7 @@ namespace MPlayer_FormVer
             videoFrontMenuItem.DropDownOpening += VideoFrontMenuItem_DropDownOpening;
             videoRearMenuItem.DropDownOpening += VideoRearMenuItem_DropDownOpening;
             mapZoomMenuItem.DropDownOpening += MapZoomMenuItem_DropDownOpening;
-            debugOutMenuItem.DropDownOpening += DebugOutMenuItem_DropDownOpeining;
+            debugOutMenuItem.DropDownOpening += DebugOutMenuItem_DropDownOpening;
             numMaxZoomLv.ValueChanged += NumMaxZoomLv_ValueChanged;
             numDebugOut.ValueChanged += NumDebugOut_ValueChanged;
 
@@ -321,7 +318,7 @@ namespace MPlayer_FormVer
         /// <summary>
         /// Stored value must lie between 0 and 2 or this assignment throws.
         /// </summary>
-        private void DebugOutMenuItem_DropDownOpeining(object sender, EventArgs e)
+        private void DebugOutMenuItem_DropDownOpening(object sender, EventArgs e)
         {
             numDebugOut.Value = Settings.DebugOut;
         }

@@ -14,7 +14,7 @@ namespace MPlayer_FormVer
 
         const SecurityProtocolType TLS_WIN10 =  SecurityProtocolType.Tls |
                                                 SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 |
-                                                (SecurityProtocolType)12288;
+                                                SecurityProtocolType.Tls13;
 
         BackgroundWorker bgWorker;
         bool isDisposed;
@@ -51,7 +51,7 @@ namespace MPlayer_FormVer
             internal set;
         }
 
-        public void ChecckUrl(string checkUrl_)
+        public void CheckUrl(string checkUrl_)
         {
             if (bgWorker != null)
             {
@@ -107,7 +107,7 @@ namespace MPlayer_FormVer
             }
             catch (Exception ex)
             {
-                MainForm.Log.Write("UpdateBgWorker_DoWork: {0}", ex);
+                MainForm.Log.Write("CheckBgWorkerDoWork: {0}", ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace MPlayer_FormVer
                 {
                     // SecurityProtocol is process-wide, so this choice also applies to every other
                     // request in the program. If the wider set raises NotSupportedException, the
-                    // set without the cast value is used instead.
+                    // set without TLS 1.3 is used instead.
                     ServicePointManager.SecurityProtocol = TLS_WIN10;
                 }
                 catch (NotSupportedException ex)
@@ -242,7 +242,8 @@ namespace MPlayer_FormVer
             {
                 MainForm.Log.Write("GetUrlFromServer: {0}", ex);
                 copyRightText_ = null;
-                return (apiURL_ = (tileURL_ = null)) != null;
+                apiURL_ = tileURL_ = null;
+                return false;
             }
 
             if (apiURL_ == null || tileURL_ == null)

@@ -18,7 +18,7 @@ namespace MPlayer_FormVer
             fileText = string.Empty;
             try
             {
-                bool ret = false;
+                bool useBrowser = false;
                 byte[] data;
                 if (GetDataFromUrl(url_, out data))
                 {
@@ -36,10 +36,10 @@ namespace MPlayer_FormVer
                 {
                     // A failed byte download switches to the embedded-browser route; a successful
                     // download, even an empty one, returns true without it.
-                    ret = true;
+                    useBrowser = true;
                 }
 
-                if (ret)
+                if (useBrowser)
                 {
                     WebBrowser webb = new WebBrowser();
                     webb.Navigate(url_);

@@ -89,7 +89,7 @@ namespace MPlayer.Tests.Main
                 var done = new ManualResetEvent(false);
                 bool result = false;
                 checker.CheckCompleted += (s, e) => { result = (bool)e.Result; done.Set(); };
-                checker.ChecckUrl(server.Url + "url.txt");
+                checker.CheckUrl(server.Url + "url.txt");
                 Assert.True(done.WaitOne(10000));
                 return (result, checker);
             }

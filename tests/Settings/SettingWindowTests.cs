@@ -24,7 +24,7 @@ namespace MPlayer.Tests.Settings
             ParkRecTime = 1, ParkRecOverWrite = 0, ParkRecSense = 4, ParkRecStart = 3, ParkRecEnd = 2,
             RecordAudio = 0, EventRecSense = 1, ManualOverWrite = 0, EventOverWrite = 1, VideoQuality = 3,
             GuidanceVolume = 5, PlayVolume = 2, ChildLock = 1, BatteryPlus = 1,
-            DrvVersion = "1.2", Diagnoctic = Enumerable.Range(1, 32).Select(i => (byte)i).ToArray(),
+            DrvVersion = "1.2", Diagnostic = Enumerable.Range(1, 32).Select(i => (byte)i).ToArray(),
         };
 
         static string Saved(SettingParam sp, string name = "settings.bin")

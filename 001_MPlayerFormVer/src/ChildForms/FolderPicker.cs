@@ -57,18 +57,18 @@ namespace MPlayer_FormVer.ChildForms
                     return DialogResult.Cancel;
                 if (hr != NativeMethods.S_OK)
                     return DialogResult.Cancel;
-                if (dialog.GetResult(out var item1) != NativeMethods.S_OK)
+                if (dialog.GetResult(out var resultItem) != NativeMethods.S_OK)
                     return DialogResult.Cancel;
                 // Full parsing name is the path returned to callers; if it cannot be read, the
                 // result is Cancel.
-                if (item1.GetDisplayName(SIGDN.SIGDN_DESKTOPABSOLUTEPARSING, out var pszString) != NativeMethods.S_OK)
+                if (resultItem.GetDisplayName(SIGDN.SIGDN_DESKTOPABSOLUTEPARSING, out var pszString) != NativeMethods.S_OK)
                     return DialogResult.Cancel;
 
                 Path = pszString;
 
                 // Display name is optional, and Name keeps its earlier value when it cannot be
                 // read.
-                if (item1.GetDisplayName(SIGDN.SIGDN_DESKTOPABSOLUTEEDITING, out pszString) == NativeMethods.S_OK)
+                if (resultItem.GetDisplayName(SIGDN.SIGDN_DESKTOPABSOLUTEEDITING, out pszString) == NativeMethods.S_OK)
                 {
                     Name = pszString;
                 }

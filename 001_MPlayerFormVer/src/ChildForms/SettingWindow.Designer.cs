@@ -46,7 +46,7 @@ namespace MPlayer_FormVer.ChildForms
         private string filePath_old;
 
         private string drvVersion;
-        private byte[] diagnoctic;
+        private byte[] diagnostic;
 
         //
         // System.ComponentModel.IContainer
@@ -59,7 +59,7 @@ namespace MPlayer_FormVer.ChildForms
         private Button buttonOK;
         private OriginalTabControl tabControl;
         private System.Windows.Forms.TabPage tabPageVideo;
-        private System.Windows.Forms.TabPage tabPageParkining;
+        private System.Windows.Forms.TabPage tabPageParking;
         private System.Windows.Forms.TabPage tabPageSystem;
 
         private Label labelGuideVolume;
@@ -180,7 +180,7 @@ namespace MPlayer_FormVer.ChildForms
             this.labelDrvVersion = new System.Windows.Forms.Label();
             this.buttonDefault = new System.Windows.Forms.Button();
             this.tabControl = new OriginalTabControl();
-            this.tabPageParkining = new TabPage();
+            this.tabPageParking = new TabPage();
             this.labelParkRecHelp = new Label();
             this.picBox_ParkRecEnd = new PictureBox();
             this.labelParkEnd = new Label();
@@ -271,7 +271,7 @@ namespace MPlayer_FormVer.ChildForms
             this.trackBar_Guidance = new TrackBarCustom.FakeTrackBar();
             this.labelGuidanceVol = new Label();
             this.tabControl.SuspendLayout();
-            this.tabPageParkining.SuspendLayout();
+            this.tabPageParking.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picBox_ParkRecEnd)).BeginInit();
             this.panelParkEnd.SuspendLayout();
             this.panel13.SuspendLayout();
@@ -380,7 +380,7 @@ namespace MPlayer_FormVer.ChildForms
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.tabControl.BgColor = System.Drawing.Color.FromArgb(6, 6, 6);
-            this.tabControl.Controls.Add(this.tabPageParkining);
+            this.tabControl.Controls.Add(this.tabPageParking);
             this.tabControl.Controls.Add(this.tabPageVideo);
             this.tabControl.Controls.Add(this.tabPageSystem);
             this.tabControl.Font = new System.Drawing.Font("メイリオ", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
@@ -406,33 +406,33 @@ namespace MPlayer_FormVer.ChildForms
             this.tabControl.TabIndex = 99;
             this.tabControl.TabSize = new System.Drawing.Size(170, 30);
             // 
-            // tabPageParkining
+            // tabPageParking
             // 
-            this.tabPageParkining.BackColor = System.Drawing.Color.FromArgb(48, 48, 48);
-            this.tabPageParkining.Controls.Add(this.labelParkRecHelp);
-            this.tabPageParkining.Controls.Add(this.picBox_ParkRecEnd);
-            this.tabPageParkining.Controls.Add(this.labelParkEnd);
-            this.tabPageParkining.Controls.Add(this.panelParkEnd);
-            this.tabPageParkining.Controls.Add(this.labelParkOverWrite);
-            this.tabPageParkining.Controls.Add(this.picBox_ParkOverWrite);
-            this.tabPageParkining.Controls.Add(this.panelParkOverWrite);
-            this.tabPageParkining.Controls.Add(this.picBox_ParkRecStart);
-            this.tabPageParkining.Controls.Add(this.picBox_ParkRecSense);
-            this.tabPageParkining.Controls.Add(this.labelParkStart);
-            this.tabPageParkining.Controls.Add(this.picBox_ParkRecTime);
-            this.tabPageParkining.Controls.Add(this.panelParkStart);
-            this.tabPageParkining.Controls.Add(this.labelParkRecTime);
-            this.tabPageParkining.Controls.Add(this.panelParkRecTime);
-            this.tabPageParkining.Controls.Add(this.labelParkSense);
-            this.tabPageParkining.Controls.Add(this.panelParkSense);
-            this.tabPageParkining.Font = new System.Drawing.Font("メイリオ", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.tabPageParkining.Location = new System.Drawing.Point(4, 34);
-            this.tabPageParkining.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.tabPageParkining.Name = "tabPageParkining";
-            this.tabPageParkining.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.tabPageParkining.Size = new System.Drawing.Size(527, 483);
-            this.tabPageParkining.TabIndex = 1;
-            this.tabPageParkining.Text = "PARKING";
+            this.tabPageParking.BackColor = System.Drawing.Color.FromArgb(48, 48, 48);
+            this.tabPageParking.Controls.Add(this.labelParkRecHelp);
+            this.tabPageParking.Controls.Add(this.picBox_ParkRecEnd);
+            this.tabPageParking.Controls.Add(this.labelParkEnd);
+            this.tabPageParking.Controls.Add(this.panelParkEnd);
+            this.tabPageParking.Controls.Add(this.labelParkOverWrite);
+            this.tabPageParking.Controls.Add(this.picBox_ParkOverWrite);
+            this.tabPageParking.Controls.Add(this.panelParkOverWrite);
+            this.tabPageParking.Controls.Add(this.picBox_ParkRecStart);
+            this.tabPageParking.Controls.Add(this.picBox_ParkRecSense);
+            this.tabPageParking.Controls.Add(this.labelParkStart);
+            this.tabPageParking.Controls.Add(this.picBox_ParkRecTime);
+            this.tabPageParking.Controls.Add(this.panelParkStart);
+            this.tabPageParking.Controls.Add(this.labelParkRecTime);
+            this.tabPageParking.Controls.Add(this.panelParkRecTime);
+            this.tabPageParking.Controls.Add(this.labelParkSense);
+            this.tabPageParking.Controls.Add(this.panelParkSense);
+            this.tabPageParking.Font = new System.Drawing.Font("メイリオ", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.tabPageParking.Location = new System.Drawing.Point(4, 34);
+            this.tabPageParking.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.tabPageParking.Name = "tabPageParking";
+            this.tabPageParking.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.tabPageParking.Size = new System.Drawing.Size(527, 483);
+            this.tabPageParking.TabIndex = 1;
+            this.tabPageParking.Text = "PARKING";
             // 
             // labelParkRecHelp
             // 
@@ -1435,7 +1435,7 @@ namespace MPlayer_FormVer.ChildForms
             this.trackBar_PlayVolume.Thumb = global::MPlayer_FormVer.Properties.Resources.thumb;
             this.trackBar_PlayVolume.ThumbSize = new System.Drawing.Size(19, 19);
             this.trackBar_PlayVolume.Value = 3;
-            this.trackBar_PlayVolume.ValueChanged += new System.EventHandler(this.TrackBarBuzzer_ValueChanged);
+            this.trackBar_PlayVolume.ValueChanged += new System.EventHandler(this.TrackBarPlayVolume_ValueChanged);
             // 
             // panel2
             // 
@@ -1555,8 +1555,8 @@ namespace MPlayer_FormVer.ChildForms
             this.Text = "Recorder setting";
             this.Load += new System.EventHandler(this.SettingWindow_Load);
             this.tabControl.ResumeLayout(false);
-            this.tabPageParkining.ResumeLayout(false);
-            this.tabPageParkining.PerformLayout();
+            this.tabPageParking.ResumeLayout(false);
+            this.tabPageParking.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picBox_ParkRecEnd)).EndInit();
             this.panelParkEnd.ResumeLayout(false);
             this.panel13.ResumeLayout(false);

@@ -25,15 +25,15 @@ namespace MPlayer_FormVer.ChildForms
 
             // 各タブページのフォント変更
             List<Control> tabpages = new List<Control>();
-            tabpages.Add(tabPageParkining);
+            tabpages.Add(tabPageParking);
             tabpages.Add(tabPageVideo);
             tabpages.Add(tabPageSystem);
 
-            foreach (var pages in tabpages)
+            foreach (var page in tabpages)
             {
                 // Each font is rebuilt at its current size times the application's font
                 // multiplier.
-                pages.Font = new Font(pages.Font.Name, pages.Font.Size * MainForm.Instance.FontMulti);
+                page.Font = new Font(page.Font.Name, page.Font.Size * MainForm.Instance.FontMulti);
             }
 
             // 下段のボタン部分のフォント変更
@@ -43,28 +43,28 @@ namespace MPlayer_FormVer.ChildForms
             controlButtons.Add(buttonDefault);
             controlButtons.Add(labelDrvVersion);
 
-            foreach (var _controlButton in controlButtons)
+            foreach (var controlButton in controlButtons)
             {
-                _controlButton.Font = new Font(_controlButton.Font.Name, _controlButton.Font.Size * MainForm.Instance.FontMulti);
+                controlButton.Font = new Font(controlButton.Font.Name, controlButton.Font.Size * MainForm.Instance.FontMulti);
             }
 
-            List<Control> controls = new List<Control>() {labelParkRecHelp, panelParkRecTime, labelParkSense, panelParkSense,
+            List<Control> parkingControls = new List<Control>() {labelParkRecHelp, panelParkRecTime, labelParkSense, panelParkSense,
                 labelParkOverWrite, panelParkOverWrite, labelParkStart, panelParkStart, labelParkEnd, panelParkEnd };
 
-            foreach (var _controls in controls)
+            foreach (var control in parkingControls)
             {
-                _controls.Font = new Font(_controls.Font.Name, _controls.Font.Size * MainForm.Instance.FontMulti);
+                control.Font = new Font(control.Font.Name, control.Font.Size * MainForm.Instance.FontMulti);
             }
 
-            List<Control> controls2 = new List<Control>() {labelAudioRec, panelAudioRec, labelOverWriteEvent, panelOverWriteEvent,
+            List<Control> videoControls = new List<Control>() {labelAudioRec, panelAudioRec, labelOverWriteEvent, panelOverWriteEvent,
                 labelOverWriteManual, panelOverWriteManual, labelVideoQuality, panelVideoQuality, labelEventSense, panelEventSense };
 
-            foreach (var _controls2 in controls2)
+            foreach (var control in videoControls)
             {
-                _controls2.Font = new Font(_controls2.Font.Name, _controls2.Font.Size * MainForm.Instance.FontMulti);
+                control.Font = new Font(control.Font.Name, control.Font.Size * MainForm.Instance.FontMulti);
             }
 
-            List<Control> controls3 = new List<Control>()
+            List<Control> systemControls = new List<Control>()
             {
                 labelPlayVolume,
                 labelGuideVolume,
@@ -74,9 +74,9 @@ namespace MPlayer_FormVer.ChildForms
                 labelChildLock,
                 panelChildLock,
             };
-            foreach (var _controls in controls3)
+            foreach (var control in systemControls)
             {
-                _controls.Font = new Font(_controls.Font.Name, _controls.Font.Size * MainForm.Instance.FontMulti);
+                control.Font = new Font(control.Font.Name, control.Font.Size * MainForm.Instance.FontMulti);
             }
 
             // The position of each radio in these lists is the value stored in the file.
@@ -130,7 +130,7 @@ namespace MPlayer_FormVer.ChildForms
 
             // 言語切り替え
             Text = Properties.Resources.STRING_TITLE_DRV_SETTING;
-            tabPageParkining.Text = Properties.Resources.STRING_PARKREC_SETTING;
+            tabPageParking.Text = Properties.Resources.STRING_PARKREC_SETTING;
             labelParkRecHelp.Text = Properties.Resources.STRING_PARKREC_HELP;
             labelParkRecTime.Text = Properties.Resources.STRING_PARKREC_TIME;
             radio_ParkRecTime_Off.Text = Properties.Resources.STRING_PARKREC_TIME_OFF;
@@ -184,28 +184,28 @@ namespace MPlayer_FormVer.ChildForms
 
             // Each control gets its own ToolTip, which stays visible for 10 seconds and is
             // released with the window.
-            Action<Control, string> assignInfoTip2 = (c, str2) =>
+            Action<Control, string> assignInfoTip = (c, text) =>
             {
                 ToolTip tp = new ToolTip();
                 tp.AutoPopDelay = 10000;
-                tp.SetToolTip(c, str2);
+                tp.SetToolTip(c, text);
                 Disposed += (s, e) => tp.Dispose();
             };
 
-            assignInfoTip2(picBox_ParkRecTime, Properties.Resources.STRING_PARKREC_TIME_INFO);
-            assignInfoTip2(picBox_ParkOverWrite, Properties.Resources.STRING_PARKREC_OVERWRITE_INFO);
-            assignInfoTip2(picBox_ParkRecSense, Properties.Resources.STRING_PARKREC_SENSIBILITY_INFO);
-            assignInfoTip2(picBox_ParkRecStart, Properties.Resources.STRING_PARKREC_START_INFO);
-            assignInfoTip2(picBox_ParkRecEnd, Properties.Resources.STRING_PARKREC_END_INFO);
-            assignInfoTip2(picBox_RecordAudio, Properties.Resources.STRING_VIDEO_AUDIOREC_INFO);
-            assignInfoTip2(radioAudioRec_Off, Properties.Resources.STRING_VIDEO_AUDIOREC_OFF_INFO);
-            assignInfoTip2(radioAudioRec_On, Properties.Resources.STRING_VIDEO_AUDIOREC_ON_INFO);
-            assignInfoTip2(picBox_ManualRecOverWrite, Properties.Resources.STRING_MANUALREC_OVERWRITE_INFO);
-            assignInfoTip2(picBox_EventRecOverWrite, Properties.Resources.STRING_EVENTREC_OVERWRITE_INFO);
-            assignInfoTip2(picBox_VideoQuality, Properties.Resources.STRING_VIDEOQUALITY_INFO);
-            assignInfoTip2(picBox_EventRecSens, Properties.Resources.STRING_EVENTREC_SENSE_INFO);
-            assignInfoTip2(picBox_GuideVolume, Properties.Resources.STRING_GUIDANCE_VOLUME_INFO);
-            assignInfoTip2(picBox_ChildLock, Properties.Resources.STRING_SYSTEM_CHILDLOCK_INFO);
+            assignInfoTip(picBox_ParkRecTime, Properties.Resources.STRING_PARKREC_TIME_INFO);
+            assignInfoTip(picBox_ParkOverWrite, Properties.Resources.STRING_PARKREC_OVERWRITE_INFO);
+            assignInfoTip(picBox_ParkRecSense, Properties.Resources.STRING_PARKREC_SENSIBILITY_INFO);
+            assignInfoTip(picBox_ParkRecStart, Properties.Resources.STRING_PARKREC_START_INFO);
+            assignInfoTip(picBox_ParkRecEnd, Properties.Resources.STRING_PARKREC_END_INFO);
+            assignInfoTip(picBox_RecordAudio, Properties.Resources.STRING_VIDEO_AUDIOREC_INFO);
+            assignInfoTip(radioAudioRec_Off, Properties.Resources.STRING_VIDEO_AUDIOREC_OFF_INFO);
+            assignInfoTip(radioAudioRec_On, Properties.Resources.STRING_VIDEO_AUDIOREC_ON_INFO);
+            assignInfoTip(picBox_ManualRecOverWrite, Properties.Resources.STRING_MANUALREC_OVERWRITE_INFO);
+            assignInfoTip(picBox_EventRecOverWrite, Properties.Resources.STRING_EVENTREC_OVERWRITE_INFO);
+            assignInfoTip(picBox_VideoQuality, Properties.Resources.STRING_VIDEOQUALITY_INFO);
+            assignInfoTip(picBox_EventRecSens, Properties.Resources.STRING_EVENTREC_SENSE_INFO);
+            assignInfoTip(picBox_GuideVolume, Properties.Resources.STRING_GUIDANCE_VOLUME_INFO);
+            assignInfoTip(picBox_ChildLock, Properties.Resources.STRING_SYSTEM_CHILDLOCK_INFO);
 
             tabControl.NormalTabs.BackColor = tabNormalColor;
             tabControl.NormalTabs.TextColor = tabNormalText;
@@ -215,7 +215,7 @@ namespace MPlayer_FormVer.ChildForms
             tabControl.NormalTabs.Border.Width = 0;
             tabControl.ActiveTabs.Border.Color = borderActiveColor;
             tabControl.ActiveTabs.Border.Width = borderActiveWidth;
-            tabPageVideo.BackColor = tabPageParkining.BackColor = tabPageSystem.BackColor = tabSelectColor;
+            tabPageVideo.BackColor = tabPageParking.BackColor = tabPageSystem.BackColor = tabSelectColor;
 
             Action<TrackBarCustom.FakeTrackBar, int, int, int> initialTrackbar = (ftb
                 , max, min, std) =>
@@ -329,7 +329,7 @@ namespace MPlayer_FormVer.ChildForms
             label_EventRecSenseValue.Text = (trackBar_EventRecSense.Value + 1).ToString();
         }
 
-        private void TrackBarBuzzer_ValueChanged(object sender, EventArgs e)
+        private void TrackBarPlayVolume_ValueChanged(object sender, EventArgs e)
         {
             // A volume of 0 is shown as the OFF text rather than a number.
             if (trackBar_PlayVolume.Value == 0)
@@ -465,7 +465,7 @@ namespace MPlayer_FormVer.ChildForms
                 // These are kept only so that SaveConfig can write the device's own version and
                 // diagnostic bytes back unchanged.
                 drvVersion = sp.DrvVersion;
-                diagnoctic = sp.Diagnoctic;
+                diagnostic = sp.Diagnostic;
             }
             catch
             {
@@ -498,7 +498,7 @@ namespace MPlayer_FormVer.ChildForms
 
             // A null version and diagnostic save as zero-filled areas.
             sp.DrvVersion = null;
-            sp.Diagnoctic = null;
+            sp.Diagnostic = null;
         }
 
         /// <summary>
@@ -543,7 +543,7 @@ namespace MPlayer_FormVer.ChildForms
                     BatteryPlus = GetChecked(radiosBatteryPlus),
 
                     DrvVersion = drvVersion,
-                    Diagnoctic = diagnoctic,
+                    Diagnostic = diagnostic,
                 };
 
                 // SaveSetting returns 0 on success and -1 on any exception.
@@ -567,13 +567,13 @@ namespace MPlayer_FormVer.ChildForms
         {
             private readonly string headerID = "SETD";
             private readonly int fileSize = 256;
-            private readonly ushort modelID = (ushort)13;
-            private readonly byte versionID = (byte)0;
+            private readonly ushort modelID = 13;
+            private readonly byte versionID = 0;
             /// <summary>
             /// This is the address of the last settings byte, battery plus at 29. It is written to
             /// address 13 so the reader knows which fields the file holds.
             /// </summary>
-            private readonly byte writeDataEndAddr = (byte)29;
+            private readonly byte writeDataEndAddr = 29;
             /// <summary>
             /// The addresses and lengths here are the file format. Changing one moves the field for
             /// both save and load, and also changes which bytes the checksum covers.
@@ -663,7 +663,7 @@ namespace MPlayer_FormVer.ChildForms
             [DataMember] public int BatteryPlus { get; set; }
 
             [DataMember] public string DrvVersion { get; set; }
-            [DataMember] public byte[] Diagnoctic { get; set; }
+            [DataMember] public byte[] Diagnostic { get; set; }
 
 
             public int SaveSetting(string filePath_)
@@ -729,26 +729,26 @@ namespace MPlayer_FormVer.ChildForms
                                 StoreByBytes(new byte[] { (byte)ChildLock }, PARAM_ID.SYSTEM_CHILDLOCK);
                                 StoreByBytes(new byte[] { (byte)BatteryPlus }, PARAM_ID.SYSTEM_BATTERYPLUS);
 
-                                byte[] drvVesionBytes = Enumerable.Repeat<byte>(0, paramDatas[PARAM_ID.RECORDER_VERSION].Length).ToArray();
+                                byte[] drvVersionBytes = Enumerable.Repeat<byte>(0, paramDatas[PARAM_ID.RECORDER_VERSION].Length).ToArray();
                                 if (!string.IsNullOrEmpty(DrvVersion))
                                 {
-                                    byte[] _drvVesionBytes = Encoding.ASCII.GetBytes(DrvVersion);
+                                    byte[] asciiVersion = Encoding.ASCII.GetBytes(DrvVersion);
                                     // A version string longer than 4 ASCII bytes overruns the
                                     // 4-byte buffer and throws. The outer catch then makes the
                                     // whole save return -1.
-                                    Array.Copy(_drvVesionBytes, drvVesionBytes, _drvVesionBytes.Length);
+                                    Array.Copy(asciiVersion, drvVersionBytes, asciiVersion.Length);
                                 }
-                                StoreByBytes(drvVesionBytes, PARAM_ID.RECORDER_VERSION);
+                                StoreByBytes(drvVersionBytes, PARAM_ID.RECORDER_VERSION);
 
-                                byte[] recorderDiagnoctic = Enumerable.Repeat<byte>(0, paramDatas[PARAM_ID.RECORDER_DIAGNOSTIC].Length).ToArray();
-                                if (Diagnoctic != null)
+                                byte[] recorderDiagnostic = Enumerable.Repeat<byte>(0, paramDatas[PARAM_ID.RECORDER_DIAGNOSTIC].Length).ToArray();
+                                if (Diagnostic != null)
                                 {
                                     // Diagnostic data longer than 32 bytes throws the same way.
                                     // LoadSetting always yields exactly 32 bytes, so a loaded
                                     // value round-trips.
-                                    Array.Copy(Diagnoctic, 0, recorderDiagnoctic, 0, Diagnoctic.Length);
+                                    Array.Copy(Diagnostic, 0, recorderDiagnostic, 0, Diagnostic.Length);
                                 }
-                                StoreByBytes(recorderDiagnoctic, PARAM_ID.RECORDER_DIAGNOSTIC);
+                                StoreByBytes(recorderDiagnostic, PARAM_ID.RECORDER_DIAGNOSTIC);
 
                                 // This must run after every other field has been stored in
                                 // dataBytes, because any byte written later would not be covered
@@ -791,7 +791,7 @@ namespace MPlayer_FormVer.ChildForms
             /// call carries over to the next call on the same object, as happens in Read when the
             /// first file fails after the header checks.
             /// </summary>
-            private byte readDataEndAddr = (byte)29;
+            private byte readDataEndAddr = 29;
             public int LoadSetting(string filePath_)
             {
                 try
@@ -805,7 +805,7 @@ namespace MPlayer_FormVer.ChildForms
                         fs.Read(dataBytes, 0, dataBytes.Length);
 
 
-                        Func<PARAM_ID, byte[]> firstBytes = id =>
+                        Func<PARAM_ID, byte[]> fieldBytes = id =>
                         {
                             int addr = paramDatas[id].Addr;
                             int length = paramDatas[id].Length;
@@ -817,17 +817,17 @@ namespace MPlayer_FormVer.ChildForms
 
                         // 各 読み込んだ値のアドレスを参照し 
                         // addr + len - 1 が readDataEndAddr 以下なら格納する
-                        Func<PARAM_ID, bool> Legitimacy = param_id =>
+                        Func<PARAM_ID, bool> IsInDataRange = param_id =>
                         {
                             return ((paramDatas[param_id].Addr + paramDatas[param_id].Length - 1) <= readDataEndAddr);
                         };
 
-                        if (Encoding.ASCII.GetString(firstBytes(PARAM_ID.HEADER)) != headerID)
+                        if (Encoding.ASCII.GetString(fieldBytes(PARAM_ID.HEADER)) != headerID)
                         {
                             return -1;
                         }
 
-                        if (BitConverter.ToUInt16(firstBytes(PARAM_ID.MODEL), 0) != modelID)
+                        if (BitConverter.ToUInt16(fieldBytes(PARAM_ID.MODEL), 0) != modelID)
                         {
                             return -1;
                         }
@@ -835,7 +835,7 @@ namespace MPlayer_FormVer.ChildForms
                         // End addresses below 16 are ignored and the previous readDataEndAddr is
                         // kept. Any value of 16 or more replaces it, so the limit stays at the
                         // first settings byte or later.
-                        byte end_addr = firstBytes(PARAM_ID.DATA_END_ADDR)[0];
+                        byte end_addr = fieldBytes(PARAM_ID.DATA_END_ADDR)[0];
                         if (end_addr >= 16)
                         {
                             readDataEndAddr = end_addr;
@@ -844,17 +844,17 @@ namespace MPlayer_FormVer.ChildForms
                         // A value of 255 at address 14 means the file's checksum is not checked at
                         // all. Any other value requires the XOR over bytes 16 onward to match byte
                         // 15.
-                        if (firstBytes(PARAM_ID.NO_VERIFY_CHECKSUM)[0] != 255)
+                        if (fieldBytes(PARAM_ID.NO_VERIFY_CHECKSUM)[0] != 255)
                         {
-                            byte checkSum = firstBytes(PARAM_ID.CHECKSUM)[0];
+                            byte checkSum = fieldBytes(PARAM_ID.CHECKSUM)[0];
 
                             byte recheckSum = 0;    // チェックサムをいれなおす
 
-                            int chesSumSartAddr = paramDatas[PARAM_ID.CHECKSUM].Addr + 1;
+                            int checkSumStartAddr = paramDatas[PARAM_ID.CHECKSUM].Addr + 1;
                             // This range runs to the real file length, not to fileSize. Any bytes
                             // a file carries beyond 256 are part of the sum, so a longer file must
                             // have been summed the same way to pass.
-                            for (int i = chesSumSartAddr; i < dataBytes.Length; i++)
+                            for (int i = checkSumStartAddr; i < dataBytes.Length; i++)
                             {
                                 recheckSum ^= dataBytes[i];
                             }
@@ -865,80 +865,80 @@ namespace MPlayer_FormVer.ChildForms
                             }
                         }
 
-                        if (Legitimacy(PARAM_ID.PARKREC_TIME))
+                        if (IsInDataRange(PARAM_ID.PARKREC_TIME))
                         {
-                            ParkRecTime = firstBytes(PARAM_ID.PARKREC_TIME)[0];
+                            ParkRecTime = fieldBytes(PARAM_ID.PARKREC_TIME)[0];
                         }
        
-                        if (Legitimacy(PARAM_ID.PARKREC_OVERWRITE))
+                        if (IsInDataRange(PARAM_ID.PARKREC_OVERWRITE))
                         {
-                            ParkRecOverWrite = firstBytes(PARAM_ID.PARKREC_OVERWRITE)[0];
+                            ParkRecOverWrite = fieldBytes(PARAM_ID.PARKREC_OVERWRITE)[0];
                         }
                        
-                        if (Legitimacy(PARAM_ID.PARKREC_SENSIBILITY))
+                        if (IsInDataRange(PARAM_ID.PARKREC_SENSIBILITY))
                         {
-                            ParkRecSense = firstBytes(PARAM_ID.PARKREC_SENSIBILITY)[0];
+                            ParkRecSense = fieldBytes(PARAM_ID.PARKREC_SENSIBILITY)[0];
                         }
               
-                        if (Legitimacy(PARAM_ID.PARKREC_START))
+                        if (IsInDataRange(PARAM_ID.PARKREC_START))
                         {
-                            ParkRecStart = firstBytes(PARAM_ID.PARKREC_START)[0];
+                            ParkRecStart = fieldBytes(PARAM_ID.PARKREC_START)[0];
                         }
                  
-                        if (Legitimacy(PARAM_ID.PARKREC_END))
+                        if (IsInDataRange(PARAM_ID.PARKREC_END))
                         {
-                            ParkRecEnd = firstBytes(PARAM_ID.PARKREC_END)[0];
+                            ParkRecEnd = fieldBytes(PARAM_ID.PARKREC_END)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.AUDIO_RECORD))
+                        if (IsInDataRange(PARAM_ID.AUDIO_RECORD))
                         {
-                            RecordAudio = firstBytes(PARAM_ID.AUDIO_RECORD)[0];
+                            RecordAudio = fieldBytes(PARAM_ID.AUDIO_RECORD)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.EVENTREC_SENSIBILITY))
+                        if (IsInDataRange(PARAM_ID.EVENTREC_SENSIBILITY))
                         {
-                            EventRecSense = firstBytes(PARAM_ID.EVENTREC_SENSIBILITY)[0];
+                            EventRecSense = fieldBytes(PARAM_ID.EVENTREC_SENSIBILITY)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.MANUAL_OVERWRITE))
+                        if (IsInDataRange(PARAM_ID.MANUAL_OVERWRITE))
                         {
-                            ManualOverWrite = firstBytes(PARAM_ID.MANUAL_OVERWRITE)[0];
+                            ManualOverWrite = fieldBytes(PARAM_ID.MANUAL_OVERWRITE)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.EVENT_OVERWRITE))
+                        if (IsInDataRange(PARAM_ID.EVENT_OVERWRITE))
                         {
-                            EventOverWrite = firstBytes(PARAM_ID.EVENT_OVERWRITE)[0];
+                            EventOverWrite = fieldBytes(PARAM_ID.EVENT_OVERWRITE)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.VIDEO_QUALITY))
+                        if (IsInDataRange(PARAM_ID.VIDEO_QUALITY))
                         {
-                            VideoQuality = firstBytes(PARAM_ID.VIDEO_QUALITY)[0];
+                            VideoQuality = fieldBytes(PARAM_ID.VIDEO_QUALITY)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.GUIDANCE_VOLUME))
+                        if (IsInDataRange(PARAM_ID.GUIDANCE_VOLUME))
                         {
-                            GuidanceVolume = firstBytes(PARAM_ID.GUIDANCE_VOLUME)[0];
+                            GuidanceVolume = fieldBytes(PARAM_ID.GUIDANCE_VOLUME)[0];
                         }
                      
-                        if (Legitimacy(PARAM_ID.PLAYBACK_VOLUME))
+                        if (IsInDataRange(PARAM_ID.PLAYBACK_VOLUME))
                         {
-                            PlayVolume = firstBytes(PARAM_ID.PLAYBACK_VOLUME)[0];
+                            PlayVolume = fieldBytes(PARAM_ID.PLAYBACK_VOLUME)[0];
                         }
                  
-                        if (Legitimacy(PARAM_ID.SYSTEM_CHILDLOCK))
+                        if (IsInDataRange(PARAM_ID.SYSTEM_CHILDLOCK))
                         {
-                            ChildLock = firstBytes(PARAM_ID.SYSTEM_CHILDLOCK)[0];
+                            ChildLock = fieldBytes(PARAM_ID.SYSTEM_CHILDLOCK)[0];
                         }
 
                         // Battery plus is read at address 29 whatever the end address says.
-                        BatteryPlus = firstBytes(PARAM_ID.SYSTEM_BATTERYPLUS)[0];
+                        BatteryPlus = fieldBytes(PARAM_ID.SYSTEM_BATTERYPLUS)[0];
 
                         // readDataEndAddr 適応外
-                        Diagnoctic = firstBytes(PARAM_ID.RECORDER_DIAGNOSTIC);
+                        Diagnostic = fieldBytes(PARAM_ID.RECORDER_DIAGNOSTIC);
                         // The 4-byte version field is NUL padded on save, so the padding is
                         // stripped here. A version shorter than 4 characters reads back without
                         // trailing zeros.
-                        DrvVersion = Encoding.ASCII.GetString(firstBytes(PARAM_ID.RECORDER_VERSION)).Replace("\0", string.Empty); 
+                        DrvVersion = Encoding.ASCII.GetString(fieldBytes(PARAM_ID.RECORDER_VERSION)).Replace("\0", string.Empty); 
                     }
                 }
                 catch
