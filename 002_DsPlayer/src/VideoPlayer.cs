@@ -227,7 +227,7 @@ namespace DsPlayer
             // Only a playing video is suspended. A paused one stays paused after the move.
             if (PlayState == PLAYSTATE.PLAYING)
             {
-                log.Write("Player Ssuspended");
+                log.Write("Player suspended");
                 this.Suspended = true;
             }
         }
@@ -281,7 +281,7 @@ namespace DsPlayer
                     break;
                 case PLAYERSCREEN.FRONT:
                     panel = this.panels[0];
-                    panel2 = this.panels[1] ?? null;
+                    panel2 = this.panels[1];
                     single = true;
                     break;
                 case PLAYERSCREEN.REAR:
@@ -301,7 +301,7 @@ namespace DsPlayer
                         // size2 = 0.25. A 1280 px wide panel gives 960 px and 320 px.
                         double size1 = (1d / (1d + ratio));   //メインパネル: 1/ (1 + 横並び倍率）
                         double size2 = ratio / (1d + ratio);   //サブパネル:   横並び倍率 / (1 + 横並び倍率）
-                        panel.Size = new Size((int)((double)rect.Width * size1), rect.Height);
+                        panel.Size = new Size((int)(rect.Width * size1), rect.Height);
                         // The second width is computed as the remainder so rounding never leaves a
                         // gap. 1281 px gives 960 and 321.
                         panel2.Size = new Size(rect.Width - panel.Width, panel.Height);
@@ -328,7 +328,7 @@ namespace DsPlayer
                 int hei = Math.Min(panel.Height, panel.Width * 9 / 16);
                 panel2.BringToFront();
                 // The inset is the 16:9 box scaled by RearRatio. 1000x562 at 1/3 gives 333x187.
-                panel2.Size = new Size((int)((double)wid * ratio), (int)((double)hei * ratio));
+                panel2.Size = new Size((int)(wid * ratio), (int)(hei * ratio));
                 // The inset is pinned to the top-right corner of the 16:9 box, nudged 3 px in and
                 // down by modifier. A 1000x720 panel places it at (664, 82). A 1280x720 panel
                 // places it at (851, 3).
@@ -480,10 +480,10 @@ namespace DsPlayer
         {
             // The double click is not handled here. It is re-sent to the parent with fixed wParam
             // and lParam values and not passed to the base handler.
-            if (m.Msg == 0x0203) //WM_LBUTTONDBLCLK = 0x0203
+            if (m.Msg == (int)WM.WM_LBUTTONDBLCLK)
             {
                 // マウス座標から全画面の切り替えを行う
-                SendMessage(this.Parent.Handle, 0x0203, 9999, 9999);
+                SendMessage(this.Parent.Handle, (int)WM.WM_LBUTTONDBLCLK, 9999, 9999);
                 return;
             }
             base.WndProc(ref m);
@@ -919,7 +919,6 @@ namespace DsPlayer
             // a previous true actually suspended playback, and waits up to 5 s.
             set
             {
-                Stopwatch sw = new Stopwatch();
                 // 移動前
                 if (value)
                 {
@@ -968,7 +967,7 @@ namespace DsPlayer
             }
         }
         #endregion
-        #region DSNPから派生したCalss
+        #region DSNPから派生したClass
         public class DSNP : System.Windows.Forms.Form
         {
             public enum PLAYERSCREEN : int
@@ -1063,7 +1062,7 @@ namespace DsPlayer
             /// </summary>
             int previous = -1;
             FullWindow fullWnd;
-            System.Collections.Generic.List<Control> cntrols;
+            System.Collections.Generic.List<Control> controls;
             Control normalScrnControl;
             double normalRateX;
             double normalRateY;
@@ -1076,7 +1075,7 @@ namespace DsPlayer
             double dLastTime;
             TimeCounter sw = new TimeCounter();
             bool btimerStop;
-            int fullScrnCnt;
+            int fullScreenIndex;
             const int LPARAM_LIST_LAST = 0;
             const int LPARAM_FILE_LAST = 1;
             const int LPARAM_USER_STOP = 2;
@@ -1126,20 +1125,19 @@ namespace DsPlayer
                 this.SupportMultiScreen = render.SupportMultiScreen;
                 this.SupportFlip = render.SupportFlip;
                 render.Dispose();
-                render = null;
 
                 FormBorderStyle = FormBorderStyle.None;
                 TopLevel = false;
                 BringToFront();
                 BackColor = Color.Black;
-                cntrols = new List<Control>();
+                controls = new List<Control>();
                 renders = new System.Collections.Generic.List<Render>();
                 RendersEnable = new System.Collections.Generic.List<bool>();
                 // renders, RendersEnable and PlayList all get one entry per panel. Play and
                 // ChangeRendersEnable index slots 0 and 1, so two panels are expected.
                 for (int i = 0; i < controls_.Count; i++)
                 {
-                    this.cntrols.Add(controls_[i]);
+                    this.controls.Add(controls_[i]);
                     this.renders.Add(null);
                     this.RendersEnable.Add(true);
                 }
@@ -1158,7 +1156,7 @@ namespace DsPlayer
 
                 // A full-screen window is created up front. FullScreen replaces it each time it is
                 // entered.
-                fullWnd = new FullWindow(this, cntrols[0], 0);
+                fullWnd = new FullWindow(this, controls[0], 0);
                 // センタリングフィット
                 Dock = DockStyle.None;
                 Anchor = AnchorStyles.None;
@@ -1342,14 +1340,10 @@ namespace DsPlayer
                     switch (this.PlayState)
                     {
                         case PLAYSTATE.PAUSED:
-                            double sec1 = PlayPosition;
-                            int index1 = this.CurrentIndex;
-                            Play(index1, sec1, true);
+                            Play(this.CurrentIndex, PlayPosition, true);
                             break;
                         case PLAYSTATE.PLAYING:
-                            double sec2 = PlayPosition;
-                            int index2 = this.CurrentIndex;
-                            Play(index2, sec2);
+                            Play(this.CurrentIndex, PlayPosition);
                             break;
                         default:
                             break;
@@ -1507,15 +1501,15 @@ namespace DsPlayer
                     {
                         // The zoom and pan settings are saved so leaving full screen restores
                         // them.
-                        normalScrnControl = cntrols[fullScrnCnt];
+                        normalScrnControl = controls[fullScreenIndex];
                         normalMulti = Multi;
                         normalRateX = this.CenterRateX;
                         normalRateY = this.CenterRateY;
                         if (fullWnd != null && !fullWnd.IsDisposed)
                             fullWnd.Dispose();
                         // The window is built for the panel picked by the last double click.
-                        // fullScrnCnt is 0 until one happens.
-                        fullWnd = new FullWindow(this, cntrols[fullScrnCnt], fullScrnCnt);
+                        // fullScreenIndex is 0 until one happens.
+                        fullWnd = new FullWindow(this, controls[fullScreenIndex], fullScreenIndex);
                         fullWnd.Visible = false;
                         // The window covers the screen that contains the panel.
                         Rectangle scrn = Screen.FromPoint(normalScrnControl.PointToScreen(normalScrnControl.Location)).Bounds;
@@ -1535,7 +1529,7 @@ namespace DsPlayer
             [Category("表示")]
             public REPEATMODE Repeat { get; set; }
             /// <summary>
-            /// 前方画面のVeew設定
+            /// 前方画面のView設定
             /// </summary>
             /// <value></value>
             /// <returns></returns>
@@ -1611,7 +1605,7 @@ namespace DsPlayer
                 // Renders and panels are paired by index.
                 for (int i = 0; i < this.renders.Count(); i++)
                 {
-                    SetDrawTarget(this.cntrols[i], i);
+                    SetDrawTarget(this.controls[i], i);
                 }
             }
 
@@ -1627,7 +1621,7 @@ namespace DsPlayer
                 }
                 try
                 {
-                    this.cntrols[index_] = ctrl_;
+                    this.controls[index_] = ctrl_;
                     // A panel is recorded even when its slot has no render yet, so the next load
                     // draws into it.
                     if (renders[index_] == null)
@@ -1722,7 +1716,7 @@ namespace DsPlayer
                         }
                         // 倍率計算
                         // 画面サイズはパネルコントロールによるサイズとし、任意のサイズ可能とする
-                        Size panelSize = cntrols[index_].Size;
+                        Size panelSize = controls[index_].Size;
                         // The picture is letterboxed with a single scale factor. An 800x600 panel
                         // and a 1920x1080 source give scale 0.4167, so the picture is 800x450.
                         double dx = (double)panelSize.Width / origSize.Width;
@@ -1788,14 +1782,14 @@ namespace DsPlayer
 
             public Image GetPictureAsIs(string extProg = "")
             {
-                var _r = renders.Where(d => { return d != null && d.BasicVideo != null; }).ToList();
+                var activeRenders = renders.Where(d => { return d != null && d.BasicVideo != null; }).ToList();
                 Render render = null;
                 // With one active render it is used as is. With two, the main panel of the current
                 // mode is chosen. With none, null is returned.
-                switch (_r.Count)
+                switch (activeRenders.Count)
                 {
                     case 1:
-                        render = _r[0];
+                        render = activeRenders[0];
                         break;
                     case 2:
                         // リアルタイム再生では実行しないので、ここのif判定でちらつくことはない
@@ -1813,16 +1807,16 @@ namespace DsPlayer
                 {
                     if (string.IsNullOrEmpty(extProg))
                     {
-                        img = this.GetPictureDshowNet(render); ;
+                        img = this.GetPictureDshowNet(render);
                     }
                     else
                     {
                         // A non-empty extProg only switches to the external tool. The tool is
                         // always ThumCreate.exe next to the executable, and without it the
                         // in-process capture is used.
-                        string exePath0 = Path.Combine(Application.StartupPath, "ThumCreate.exe");
-                        if (File.Exists(exePath0))
-                            img = ImgDump.GetPicture(exePath0, false, render.FilePath, this.PlayPosition, 0, 0);
+                        string exePath = Path.Combine(Application.StartupPath, "ThumCreate.exe");
+                        if (File.Exists(exePath))
+                            img = ImgDump.GetPicture(exePath, false, render.FilePath, this.PlayPosition, 0, 0);
                         else
                             img = this.GetPictureDshowNet(render);
                     }
@@ -1846,12 +1840,12 @@ namespace DsPlayer
             /// <returns></returns>
             public Image GetPicture(string extProg = "")
             {
-                var _r = renders.Where(d => { return d != null && d.BasicVideo != null; }).ToList();
+                var activeRenders = renders.Where(d => { return d != null && d.BasicVideo != null; }).ToList();
                 Render render = null;
-                switch (_r.Count)
+                switch (activeRenders.Count)
                 {
                     case 1:
-                        render = _r[0];
+                        render = activeRenders[0];
                         break;
                     case 2:
                         // リアルタイム再生では実行しないので、ここのif判定でちらつくことはない
@@ -1871,7 +1865,7 @@ namespace DsPlayer
                     // comes from the renderer.
                     if (string.IsNullOrEmpty(extProg)|| File.Exists(extProg) == false)
                     {
-                        img = this.GetPictureDshowNet(render); ;
+                        img = this.GetPictureDshowNet(render);
                     }
                     else
                     {
@@ -1982,21 +1976,21 @@ namespace DsPlayer
 
                 // Any current graph is released first. Every open goes through a fresh graph.
                 Stop();
-                List<string> s_ = new List<string>();
+                List<string> paths = new List<string>();
                 for (int i = 0; i < this.PlayList.Count; i++)
                 {
                     // Tracks shorter than index give an empty path, which the load treats as
                     // missing.
                     if (index <= this.PlayList[i].Count - 1)
                     {
-                        s_.Add(this.PlayList[i][index]);
+                        paths.Add(this.PlayList[i][index]);
                     }
                     else
                     {
-                        s_.Add(string.Empty);
+                        paths.Add(string.Empty);
                     }
                 }
-                Play(s_, sec_, pauseStart_, noAudio_);
+                Play(paths, sec_, pauseStart_, noAudio_);
                 return true;
             }
             /// <summary>
@@ -2047,7 +2041,6 @@ namespace DsPlayer
                 // graph's frame-step interface is used.
                 if (target.LavVideoEnabled)
                 {
-                    var pos = PlayPosition;
                     if (target.FrameTime > 0)
                     {
                         var frametime = target.FrameTime;
@@ -2056,8 +2049,8 @@ namespace DsPlayer
                         // would also become 10.0.
                         var newpos = PlayPosition + frametime;
                         // 改良としてピッタリよりも小さな値の時にする。
-                        var roudedDoumne = (Math.Abs(Math.Ceiling(newpos) - newpos) <= 0.0001) ? Math.Ceiling(newpos) : newpos;
-                        PlayPosition = roudedDoumne;
+                        var roundedPos = (Math.Abs(Math.Ceiling(newpos) - newpos) <= 0.0001) ? Math.Ceiling(newpos) : newpos;
+                        PlayPosition = roundedPos;
                     }
                     else
                     {
@@ -2105,7 +2098,6 @@ namespace DsPlayer
 
                 if (target.LavVideoEnabled)
                 {
-                    var pos = PlayPosition;
                     if (target.FrameTime > 0)
                     {
                         var frametime = target.FrameTime;
@@ -2114,8 +2106,8 @@ namespace DsPlayer
                         // repeatedly failing to go back.
                         var newpos = PlayPosition - frametime;
                         // フレームタイムが小さくてフレーム戻しが戻らないのでピッタリだったら戻すようにしとく
-                        var roudedDoumne = (Math.Abs(Math.Truncate(newpos) - newpos) <= 0.0001) ? Math.Truncate(newpos) : newpos;
-                        PlayPosition = roudedDoumne;
+                        var roundedPos = (Math.Abs(Math.Truncate(newpos) - newpos) <= 0.0001) ? Math.Truncate(newpos) : newpos;
+                        PlayPosition = roundedPos;
                         Console.WriteLine("Seek to {0}", PlayPosition);
                     }
                     else
@@ -2238,40 +2230,40 @@ namespace DsPlayer
                     case (int)WM.WM_LBUTTONDBLCLK:
                         // The clicked panel is found from the cursor position, because the click
                         // arrives through the video window's message drain.
-                        var cntrolsClicked = new List<int>();
-                        for (int i = 0; i < cntrols.Count; i++)
+                        var controlsClicked = new List<int>();
+                        for (int i = 0; i < controls.Count; i++)
                         {
-                            var c = cntrols[i];
+                            var c = controls[i];
                             if (c.Visible)
                             {
                                 if (c.ClientRectangle.Contains(c.PointToClient(Cursor.Position)))
-                                    cntrolsClicked.Add(i);
+                                    controlsClicked.Add(i);
                             }
                         }
-                        switch (cntrolsClicked.Count)
+                        switch (controlsClicked.Count)
                         {
                             // -1 means no visible panel is under the cursor; such a double click
                             // is not passed on, as there is no picture to show full screen.
                             case 0:
-                                fullScrnCnt = -1;
+                                fullScreenIndex = -1;
                                 return;
                             case 1:
-                                fullScrnCnt = cntrolsClicked[0];
+                                fullScreenIndex = controlsClicked[0];
                                 break;
                             default:
                                 // When panels overlap, the one with the lowest child index is on
                                 // top in WinForms z-order and wins. 65535 is above any index.
                                 int topIndex = 65535;
-                                Control parent = cntrols[0].Parent; // 親要素は全て共通
-                                for (int i = 0; i < cntrols.Count; i++)
+                                Control parent = controls[0].Parent; // 親要素は全て共通
+                                for (int i = 0; i < controls.Count; i++)
                                 {
-                                    var zindex = parent.Controls.GetChildIndex(cntrols[i]);
+                                    var zindex = parent.Controls.GetChildIndex(controls[i]);
                                     Log.Write("control[{0}]  z-index : {1}", i, zindex);
                                     if (zindex < topIndex)
                                     {
                                         topIndex = zindex;
-                                        fullScrnCnt = i;
-                                        Log.Write("fullscreencnt = {0}", i);
+                                        fullScreenIndex = i;
+                                        Log.Write("fullScreenIndex = {0}", i);
                                     }
                                 }
                                 break;
@@ -2382,11 +2374,11 @@ namespace DsPlayer
                         if (this.GetState() == state)
                             return;
                     }
-                    Log.Write("WaitStete :  Error overtime : {0} [sec]", sw.ElapsedSec());
+                    Log.Write("WaitState :  Error overtime : {0} [sec]", sw.ElapsedSec());
                 }
                 catch (Exception e)
                 {
-                    Log.Write("WaitStete :  Error catch exception : {0}", e);
+                    Log.Write("WaitState :  Error catch exception : {0}", e);
                 }
             }
 
@@ -2415,7 +2407,7 @@ namespace DsPlayer
                 }
                 var state = PlayState;
                 // The panel is shown only while paused or playing.
-                cntrols[index_].Visible = (state == PLAYSTATE.PAUSED || state == PLAYSTATE.PLAYING);
+                controls[index_].Visible = (state == PLAYSTATE.PAUSED || state == PLAYSTATE.PLAYING);
             }
 
             /// <summary>
@@ -2745,7 +2737,7 @@ namespace DsPlayer
 
                     // All panels are hidden during the load. Only panels whose render loaded are
                     // shown again in the finally block.
-                    foreach (Control c in cntrols)
+                    foreach (Control c in controls)
                     {
                         c.Visible = false;
                     }
@@ -2819,7 +2811,7 @@ namespace DsPlayer
                     // wait is capped at VIDEO_LOAD_TIMEOUT.
                     if (pauseStart_)
                     {
-                        Log.Write("Play : Puase状態で開始");
+                        Log.Write("Play : Pause状態で開始");
                         this.mediaControl.Run();
                         WaitState(PLAYSTATE.PLAYING, VIDEO_LOAD_TIMEOUT);
                         this.mediaControl.Pause();
@@ -2871,10 +2863,10 @@ namespace DsPlayer
                     timer.Start();
                     // Only panels with a live render become visible, so a missing rear file leaves
                     // its panel hidden.
-                    for (int i = 0; i < cntrols.Count(); i++)
+                    for (int i = 0; i < controls.Count(); i++)
                     {
                         if (renders[i] != null)
-                            cntrols[i].Visible = true;
+                            controls[i].Visible = true;
                     }
                 }
             }
@@ -3094,7 +3086,7 @@ namespace DsPlayer
             }
         }
         #endregion
-        #region QTLPから派生したCalss
+        #region QTLPから派生したClass
         public class QTLP : Form
         {
             public enum PLAYSTATE
@@ -3196,7 +3188,7 @@ namespace DsPlayer
             double speed;
             double audioVolume;
             bool fullScreen; // 前回の状態で Fullscreenの状態を覚えておく
-            REPEATMODE repleat;
+            REPEATMODE repeat;
             double dLastTime;
             double centerX = 0.5;
             double centerY = 0.5;
@@ -3359,8 +3351,8 @@ namespace DsPlayer
             [Category("表示")]
             public double Volume
             {
-                get { return GetVolumePercenTage(); }
-                set { SetVolumePercenTage(value); }
+                get { return GetVolumePercentage(); }
+                set { SetVolumePercentage(value); }
             }
 
             /// <summary>
@@ -3475,10 +3467,10 @@ namespace DsPlayer
             [Category("表示")]
             public REPEATMODE Repeat
             {
-                get { return this.repleat; }
+                get { return this.repeat; }
                 set
                 {
-                    this.repleat = value;
+                    this.repeat = value;
                 }
             }
 
@@ -3517,7 +3509,7 @@ namespace DsPlayer
                 {
                     control = ctrl;
                     this.videoWindow.Owner =  (int)ctrl.Handle;//描画ターゲットを指定する
-                    this.videoWindow.WindowStyle = (int)(WS_CHILD);//子ウィンドウ
+                    this.videoWindow.WindowStyle = WS_CHILD;//子ウィンドウ
                     this.videoWindow.MessageDrain = (int)this.Handle;//子にマウスが行ってしまっても拾えるように
                     this.videoWindow.SetWindowForeground(0);
                 }
@@ -3556,8 +3548,8 @@ namespace DsPlayer
                     this.basicVideo.SetSourcePosition(left, top, width, height);
                     if (!fullScreen)
                     {
-                        double dx = (double)control.Width / (double)origSize.Width;
-                        double dy = (double)control.Height / (double)origSize.Height;
+                        double dx = (double)control.Width / origSize.Width;
+                        double dy = (double)control.Height / origSize.Height;
                         var destWidth = (int)(Math.Min(dx, dy) * origSize.Width);
                         var destHeight = (int)(Math.Min(dx, dy) * origSize.Height);
 
@@ -3572,8 +3564,8 @@ namespace DsPlayer
                     {
                         // 倍率計算
                         Size fullSize = Screen.GetBounds(fullWnd.Location).Size;
-                        double dx = (double)fullSize.Width / (double)origSize.Width;
-                        double dy = (double)fullSize.Height / (double)origSize.Height;
+                        double dx = (double)fullSize.Width / origSize.Width;
+                        double dy = (double)fullSize.Height / origSize.Height;
                         var destWidth = (int)(Math.Min(dx, dy) * origSize.Width);
                         var destHeight = (int)(Math.Min(dx, dy) * origSize.Height);
                         // In full screen the window fills the screen and the picture is centred by
@@ -3624,9 +3616,9 @@ namespace DsPlayer
                 try
                 {
                     // 上下反転処理を入れることにしたので、画像取得はこの方法だけとする。
-                    string exePath0 = Path.Combine(Application.StartupPath, "ThumCreate.exe");
-                    if (File.Exists(exePath0))
-                        img = ImgDump.GetPicture(exePath0, false, FilePath, this.PlayPosition, 0, 0);
+                    string exePath = Path.Combine(Application.StartupPath, "ThumCreate.exe");
+                    if (File.Exists(exePath))
+                        img = ImgDump.GetPicture(exePath, false, FilePath, this.PlayPosition, 0, 0);
                     else
                         return null;
                     if (img == null)
@@ -3756,10 +3748,9 @@ namespace DsPlayer
                 if (this.PlayState == PLAYSTATE.PLAYING)
                     Pause();
                 
-                double pos = this.PlayPosition;
                 // AvgTimePerFrame is in seconds: about 0.0333 at 30 fps. PlayPosition clamps the
                 // result.
-                this.PlayPosition = pos + this.basicVideo.AvgTimePerFrame * 1;
+                this.PlayPosition += this.basicVideo.AvgTimePerFrame;
                 
                 return true;
             }
@@ -3778,8 +3769,7 @@ namespace DsPlayer
                 if (this.PlayState == PLAYSTATE.PLAYING)
                     Pause();
 
-                double pos = this.PlayPosition;
-                this.PlayPosition = pos - this.basicVideo.AvgTimePerFrame * 1;
+                this.PlayPosition -= this.basicVideo.AvgTimePerFrame;
                 return true;
             }
 
@@ -3799,7 +3789,7 @@ namespace DsPlayer
                         break;
                 }
                 this.Play(this.currentIndex, 0);
-                Log.Write("Next :  次ファイルt: Index {0} に移動", currentIndex);
+                Log.Write("Next :  次ファイル : Index {0} に移動", currentIndex);
                 return true;
             }
 
@@ -3957,7 +3947,7 @@ namespace DsPlayer
             /// 音量設定
             /// </summary>
             /// <param name="percent">0 - 100[%]</param>
-            private void SetVolumePercenTage(double percent)
+            private void SetVolumePercentage(double percent)
             {
                 if (percent < 0 || percent > 100) return;
 
@@ -3990,7 +3980,7 @@ namespace DsPlayer
                     }
                 }
             }
-            private double GetVolumePercenTage()
+            private double GetVolumePercentage()
             {
                 double db = this.audioVolume;
                 return (db <= -100) ? 0 : 100 * Math.Pow(10, db / 20);
@@ -4040,7 +4030,7 @@ namespace DsPlayer
                             {
                                 SendMessage((int)this.Handle, (int)WM.WM_MEDIASTOP, 9999, 0);
                                 Log.Write("Timer_Tick :  QTLP send MediaStop message (last file)");
-                                switch (this.repleat)
+                                switch (this.repeat)
                                 {
                                     case REPEATMODE.ALL_REPEAT:
                                         this.Play(0, 0);
@@ -4058,7 +4048,7 @@ namespace DsPlayer
                             {
                                 SendMessage((int)this.Handle, (int)WM.WM_MEDIASTOP, 9999, LPARAM_FILE_LAST);
                                 Log.Write("Timer_Tick :  QTLP send MediaStop message (next file)");
-                                switch (this.repleat)
+                                switch (this.repeat)
                                 {
                                     case REPEATMODE.ALL:
                                     case REPEATMODE.ALL_REPEAT:
@@ -4150,8 +4140,7 @@ namespace DsPlayer
 
                         // RenderFile lets the graph choose every filter for the file.
                         this.filterGraphManager.RenderFile(path_);
-                        QuartzTypeLib.IMediaControl temp = this.mediaControl = this.filterGraphManager;
-                        if (temp == null)
+                        if ((this.mediaControl = this.filterGraphManager) == null)
                             Log.Write("Play :  mediaControlの生成に失敗");
                         if ((this.mediaEvent = this.filterGraphManager as QuartzTypeLib.IMediaEventEx) == null)
                             Log.Write("Play :  mediaEventの生成に失敗");
@@ -4367,7 +4356,7 @@ namespace DsPlayer
             #endregion
         }
         #endregion
-        #region ImageDum
+        #region ImgDump
         public static class ImgDump
         {
             private static readonly DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0);
@@ -4524,7 +4513,7 @@ namespace DsPlayer
                 if (this.vCodec == null)
                 {
                     this.LavVideoEnabled = false;
-                    Log.Write("Cannot load {0}. Use {1} altenatively.", LAV_VIDEO, MDTV_VIDEO);
+                    Log.Write("Cannot load {0}. Use {1} alternatively.", LAV_VIDEO, MDTV_VIDEO);
                     this.LoadFilter(out this.vCodec, MDTV_VIDEO, string.Empty, mdtv_video_guid);
                 }
                 else
@@ -4695,8 +4684,6 @@ namespace DsPlayer
             {
                 int hr;
                 bool error = false;
-                string vSource = SOURCE;
-                string aRender = A_RENDERER;
 
                 //フレームレート取得。ogmの場合は未対応
                 if (LavVideoEnabled)
@@ -4741,7 +4728,7 @@ namespace DsPlayer
                     Log.Write("Play :  [Splitter/Video Codec] の登録を確認");
 
                     //ファイルソース
-                    hr = DshowUtil.CreateAndAddFilter(this.graph, dshow_filter_guid, vSource, out this.source);
+                    hr = DshowUtil.CreateAndAddFilter(this.graph, dshow_filter_guid, SOURCE, out this.source);
                     if (hr != 0) throw new Exception("Play : ファイルソースの生成に失敗");
 
                     if (this.source != null)
@@ -4805,8 +4792,8 @@ namespace DsPlayer
                                 try
                                 {
                                     this.aRender = new DirectShowLib.DSoundRender() as DirectShowLib.IBaseFilter;
-                                    hr = this.graph.AddFilter(this.aRender, aRender);
-                                    Log.Write("Play :  [{0}] グラフ登録 : {0:X8}", aRender, hr);
+                                    hr = this.graph.AddFilter(this.aRender, A_RENDERER);
+                                    Log.Write("Play :  [{0}] グラフ登録 : {0:X8}", A_RENDERER, hr);
                                     Log.Write("Play :  オーディオレンダラー 生成完了");
                                 }
                                 catch (Exception e)
@@ -5037,19 +5024,19 @@ namespace DsPlayer
                 Guid iid = typeof(DirectShowLib.IBaseFilter).GUID;
                 // The match is on the exact friendly name within the category. If binding fails, a
                 // later entry with the same name is tried.
-                foreach (DsDevice devcat in DirectShowLib.DsDevice.GetDevicesOfCat(category_))
+                foreach (DsDevice device in DirectShowLib.DsDevice.GetDevicesOfCat(category_))
                 {
-                    if (devcat.Name != null && devcat.Name.CompareTo(friendlyname_) == 0)
+                    if (device.Name != null && device.Name.CompareTo(friendlyname_) == 0)
                     {
                         try
                         {
                             //戻り値は常に0のため見る必要なし
-                            devcat.Mon.BindToObject(null, null, ref iid, out source);
-                            Log.Write("CreateFilter :  [{0}] Found.", devcat.Name);
+                            device.Mon.BindToObject(null, null, ref iid, out source);
+                            Log.Write("CreateFilter :  [{0}] Found.", device.Name);
                         }
                         catch (Exception)
                         {
-                            Log.Write("CreateFilter :  [{0}] Found. But File Not Found.", devcat.Name);
+                            Log.Write("CreateFilter :  [{0}] Found. But File Not Found.", device.Name);
                             continue;
                         }
                         break;
