@@ -47,20 +47,19 @@ namespace MfThumbCreate {
 
             try {
                 MediaManager.Startup(false);
-                using ( var resized_ = CreateVideoBitmap(input_, pos_) ) {
+                using ( var frame_ = CreateVideoBitmap(input_, pos_) ) {
                     var p = new EncoderParameters(1);
-                    var param_ = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality_);
-                    p.Param[0] = param_;
+                    p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality_);
                     var codec_ = ImageCodecInfo.GetImageEncoders().Where(d => d.FormatID == ImageFormat.Jpeg.Guid).FirstOrDefault();
                     // When either size is zero, the frame keeps its native size. Otherwise it is
                     // stretched to exactly width by height.
                     if ( width_ == 0 || height_ == 0 ) {
-                        resized_.Save(output_, codec_, p);
+                        frame_.Save(output_, codec_, p);
                     }
                     else {
                         using ( var bitmap_ = new Bitmap((int)width_, (int)height_) ) {
                             using ( var graphics = Graphics.FromImage(bitmap_) ) {
-                                graphics.DrawImage(resized_, new Rectangle(0, 0, bitmap_.Width, bitmap_.Height), 0, 0, resized_.Width, resized_.Height, GraphicsUnit.Pixel);
+                                graphics.DrawImage(frame_, new Rectangle(0, 0, bitmap_.Width, bitmap_.Height), 0, 0, frame_.Width, frame_.Height, GraphicsUnit.Pixel);
                                 bitmap_.Save(output_, codec_, p);
                             }
                         }
@@ -91,7 +90,7 @@ namespace MfThumbCreate {
                         type_.Set(MediaTypeAttributeKeys.Subtype, VideoFormatGuids.Rgb32);
                         sourceReader.SetCurrentMediaType(SourceReaderIndex.FirstVideoStream, type_);
 
-                        var mediaType = (MediaAttributes)sourceReader.GetCurrentMediaType(SourceReaderIndex.FirstVideoStream);
+                        var mediaType = sourceReader.GetCurrentMediaType(SourceReaderIndex.FirstVideoStream);
 
                         var duration = sourceReader.GetPresentationAttribute<long>(SourceReaderIndex.MediaSource, PresentationDescriptionAttributeKeys.Duration);
                         var frameSize = mediaType.Get<long>(MediaTypeAttributeKeys.FrameSize);
@@ -108,14 +107,14 @@ namespace MfThumbCreate {
                         // 100-nanosecond units, so 1.5 s becomes 15,000,000. It is clamped to just
                         // before the end, where the last frame still lies, as no sample is read at
                         // the end of the stream.
-                        var posSec_ = Math.Min((long)(pos_ * 10000000), duration - 1);
-                        sourceReader.SetCurrentPosition(posSec_);
+                        var targetTime_ = Math.Min((long)(pos_ * 10000000), duration - 1);
+                        sourceReader.SetCurrentPosition(targetTime_);
 
                         // The seek lands on the key frame at or before the position, so samples are
                         // read until one reaches it. The last sample read is the frame that gets
                         // saved, also when the stream ends first.
                         var sample = sourceReader.ReadSample(SourceReaderIndex.FirstVideoStream, 0, out _, out _, out long time_);
-                        while ( sample != null && time_ < posSec_ ) {
+                        while ( sample != null && time_ < targetTime_ ) {
                             var next_ = sourceReader.ReadSample(SourceReaderIndex.FirstVideoStream, 0, out _, out _, out time_);
                             if ( next_ == null ) break;
                             sample.Dispose();

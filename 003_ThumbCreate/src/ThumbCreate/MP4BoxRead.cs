@@ -28,17 +28,15 @@ namespace ThumbCreate
             StringBuilder log = new StringBuilder();
             log.AppendLine();
 
-            string filePath = filePath_;
-
             try
             {
-                if (!File.Exists(filePath))
+                if (!File.Exists(filePath_))
                 {
                     return;
                 }
 
                 // load file.
-                using (FileStream fs = File.OpenRead(filePath))
+                using (FileStream fs = File.OpenRead(filePath_))
                 using (BinaryReader br = new BinaryReader(fs))
                 {
                     // search ftyp box address in file.
@@ -258,7 +256,7 @@ namespace ThumbCreate
                                 };
 
                                 // read entire box
-                                byte[] vmhdBytes = ReadBoxBody(br, size);
+                                ReadBoxBody(br, size);
 
                                 moov.Trak.Last().Mdia.Last().Minf.Last().Vmhd.Add(vmhd);
                                 break;
@@ -272,7 +270,7 @@ namespace ThumbCreate
                                 };
 
                                 // read entire box
-                                byte[] smhdBytes = ReadBoxBody(br, size);
+                                ReadBoxBody(br, size);
 
                                 moov.Trak.Last().Mdia.Last().Minf.Last().Smhd.Add(smhd);
                                 break;
@@ -286,7 +284,7 @@ namespace ThumbCreate
                                 };
 
                                 // read entire box
-                                byte[] dinfBytes = ReadBoxBody(br, size);
+                                ReadBoxBody(br, size);
 
                                 moov.Trak.Last().Mdia.Last().Minf.Last().Dinf.Add(dinf);
                                 break;
@@ -476,8 +474,8 @@ namespace ThumbCreate
             List<byte> temp = new List<byte>();
             int b;
 
-            long sp = br.BaseStream.Length;
-            while (fs.Position < sp)
+            long streamLength = br.BaseStream.Length;
+            while (fs.Position < streamLength)
             {
                 // 1byte read
                 b = br.ReadByte();

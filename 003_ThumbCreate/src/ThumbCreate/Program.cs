@@ -24,7 +24,7 @@ namespace ThumbCreate
         static void Main(string[] args)
         {
             string input; string output;
-            double sec = 0; int posX = 0; int posY = 0; 
+            double sec = 0; int width = 0; int height = 0; 
             const int nTimeOut = 10 * 1000;
             const int delayMs = 800;
             int nRetry = 10;
@@ -42,11 +42,11 @@ namespace ThumbCreate
 
             if (isValidArgs && args.Length >= 5)
             {
-                if (int.TryParse(args[3], out posX) == false)
+                if (int.TryParse(args[3], out width) == false)
                 {
                     isValidArgs = false;
                 }
-                else if (int.TryParse(args[4], out posY) == false)
+                else if (int.TryParse(args[4], out height) == false)
                 {
                     isValidArgs = false;
                 }
@@ -168,23 +168,23 @@ namespace ThumbCreate
                 int videoHeight = info.Height;
 
                 // A size of 0, including when omitted, means use the video's own dimension.
-                if (posX == 0)
+                if (width == 0)
                 {
-                    posX = videoWidth;
+                    width = videoWidth;
                 }
 
-                if (posY == 0)
+                if (height == 0)
                 {
-                    posY = videoHeight;
+                    height = videoHeight;
                 }
 
-                // Fit inside posX by posY, keeping aspect ratio; e.g. 1920x1080 into 320x320 gives
+                // Fit inside width by height, keeping aspect ratio; e.g. 1920x1080 into 320x320 gives
                 // min(320, 568)=320 by min(320, 180)=180.
-                int outputWidth = Math.Min(posX, posY * videoWidth / videoHeight);
-                int outputHeight = Math.Min(posY, posX * videoHeight / videoWidth);
+                int outputWidth = Math.Min(width, height * videoWidth / videoHeight);
+                int outputHeight = Math.Min(height, width * videoHeight / videoWidth);
 
                 Console.WriteLine("OutputSize:{0}x{1} ThumArea:{2}x{3}",
-                    posX, posY,
+                    width, height,
                     outputWidth, outputHeight);
 
                 // Create Picture Object
@@ -203,14 +203,14 @@ namespace ThumbCreate
                             // Centers the fitted picture; the margins stay unpainted.
                             dc.DrawVideo(player,
                             new Rect(
-                                (posX - outputWidth) / 2, (posY - outputHeight) / 2,
+                                (width - outputWidth) / 2, (height - outputHeight) / 2,
                                 outputWidth, outputHeight
                             ));
                             dc.Close();
                         }
 
                         RenderTargetBitmap rtb = new RenderTargetBitmap(
-                        posX, posY,
+                        width, height,
                         96, 96,
                         PixelFormats.Pbgra32);
 
@@ -266,11 +266,9 @@ namespace ThumbCreate
                             var jpgEncoder = ImageCodecInfo.GetImageEncoders().Where(d => d.FormatID == ImageFormat.Jpeg.Guid).FirstOrDefault();
                             if (jpgEncoder != null)
                             {
-                                ImageCodecInfo jpgEncInfo = jpgEncoder;
-                                EncoderParameter jpgParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 90L);
                                 System.Drawing.Imaging.EncoderParameters jpgParams = new System.Drawing.Imaging.EncoderParameters(1);
-                                jpgParams.Param[0] = jpgParam;
-                                img.Save(output, jpgEncInfo, jpgParams);
+                                jpgParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 90L);
+                                img.Save(output, jpgEncoder, jpgParams);
                             }
                             else
                             {

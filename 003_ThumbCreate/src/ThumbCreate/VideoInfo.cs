@@ -111,7 +111,7 @@ namespace ThumbCreate {
 						// seconds. For example, 300000 / 10000 gives 30.0. A time scale of 0 gives
 						// infinity or NaN rather than an exception, because the division is on
 						// doubles.
-						mediaLength = (double)mdhd.Duration / (double)mdhd.TimeScale;
+						mediaLength = (double)mdhd.Duration / mdhd.TimeScale;
 					} else {
 						mediaLength = 0;
 					}
