@@ -471,7 +471,7 @@ namespace ThumbCreate
         private static long Search(byte[] pattern, FileStream fs, BinaryReader br)
         {
             int patternLen = pattern.Length;
-            List<byte> temp = new List<byte>();
+            List<byte> window = new List<byte>();
             int b;
 
             long streamLength = br.BaseStream.Length;
@@ -480,18 +480,18 @@ namespace ThumbCreate
                 // 1byte read
                 b = br.ReadByte();
                 // Drop the oldest byte so the window never exceeds the pattern length.
-                if (temp.Count == patternLen)
+                if (window.Count == patternLen)
                 {
-                    temp.RemoveAt(0);
+                    window.RemoveAt(0);
                 }
-                temp.Add((byte)b);
+                window.Add((byte)b);
 
                 bool bMatch = true;
                 // Compares only the bytes collected so far, so the check is against a pattern
                 // prefix until the window fills.
-                for (int i = 0; i < temp.Count; i++)
+                for (int i = 0; i < window.Count; i++)
                 {
-                    if (pattern[i] != temp[i])
+                    if (pattern[i] != window[i])
                     {
                         bMatch = false;
                         break;
@@ -499,7 +499,7 @@ namespace ThumbCreate
                 }
 
                 // A prefix alone is no match: the window must be full.
-                if (bMatch && temp.Count == patternLen)
+                if (bMatch && window.Count == patternLen)
                 {
                     // Position is just after the last matched byte; subtracting the length gives
                     // where the pattern begins.
