@@ -72,7 +72,7 @@ namespace WPFPlayer
         private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             // 画面のクリックで，一時停止する⇒ Mainで定義する
-            PlayerGrid.MouseLeftButtonDown += WindowMouseLeftButtonUp;
+            PlayerGrid.MouseLeftButtonDown += WindowMouseLeftButtonDown;
 
             // キーボードのキーダウン
             KeyDown += WindowKeyDown;
@@ -89,15 +89,13 @@ namespace WPFPlayer
             double canvasHeight = this.RenderSize.Height;
 
             double width = Math.Max(canvasWidth, canvasHeight * VideoAspect);
-            double height = Math.Max(canvasHeight, canvasWidth * 1 / VideoAspect);
+            double height = Math.Max(canvasHeight, canvasWidth / VideoAspect);
             PlayerGrid.Margin = new Thickness((canvasWidth - width) / 2, (canvasHeight - height) / 2, (canvasWidth - width) / 2, (canvasHeight - height) / 2);
         }
 
-        private void WindowMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void WindowMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Trace.WriteLine("Raise MouseClick");
-            // The handler is attached to MouseLeftButtonDown despite its name, so this fires on
-            // the press.
             player?.MouseClick?.Invoke(this, 0);
         }
 

@@ -14,15 +14,14 @@ namespace WPFPlayer
     {
       StringBuilder logs = new StringBuilder();
       logs.AppendLine();
-      string filePath = filePath_;
       try
       {
-        if (!File.Exists(filePath))
+        if (!File.Exists(filePath_))
         {
           return;
         }
 
-        using (FileStream fs = File.OpenRead(filePath))
+        using (FileStream fs = File.OpenRead(filePath_))
         using (BinaryReader br = new BinaryReader(fs))
         {
           long addr = Find(Encoding.ASCII.GetBytes("ftyp"), in fs, in br);
@@ -231,7 +230,7 @@ namespace WPFPlayer
                     Size = size,
                     Level = moov.Trak.Last().Mdia.Last().Minf.Last().Level + 1,
                   };
-                  byte[] data = br.ReadBytes((int)size - 8);
+                  _ = br.ReadBytes((int)size - 8);
                   moov.Trak.Last().Mdia.Last().Minf.Last().Vmhd.Add(vmhd);
                   continue;
                 }
@@ -243,7 +242,7 @@ namespace WPFPlayer
                     Size = size,
                     Level = moov.Trak.Last().Mdia.Last().Minf.Last().Level + 1,
                   };
-                  byte[] data = br.ReadBytes((int)size - 8);
+                  _ = br.ReadBytes((int)size - 8);
                   moov.Trak.Last().Mdia.Last().Minf.Last().Smhd.Add(smhd);
                   continue;
                 }
@@ -255,7 +254,7 @@ namespace WPFPlayer
                     Size = size,
                     Level = moov.Trak.Last().Mdia.Last().Minf.Last().Level + 1,
                   };
-                  byte[] data = br.ReadBytes((int)size - 8);
+                  _ = br.ReadBytes((int)size - 8);
                   moov.Trak.Last().Mdia.Last().Minf.Last().Dinf.Add(dinf);
                   continue;
                 }
@@ -413,29 +412,29 @@ namespace WPFPlayer
       int pLen = pattern.Length;
 
       List<byte> buffer = new List<byte>();
-      int tmp;
+      int current;
       long fslen = br_.BaseStream.Length;
       while (fs_.Position < fslen)
       {
-        tmp = br_.ReadByte();
+        current = br_.ReadByte();
         if (buffer.Count == pLen)
         {
           buffer.RemoveAt(0);
         }
-        buffer.Add((byte)tmp);
-        bool flag = true;
+        buffer.Add((byte)current);
+        bool isMatch = true;
         // While the window is still filling, only the bytes read so far are compared against the
         // start of the pattern.
         for (int i = 0; i < buffer.Count; i++)
         {
           if (pattern[i] != buffer[i])
           {
-            flag = false;
+            isMatch = false;
             break;
           }
         }
         // A prefix alone is no match: the window must be full.
-        if (flag && buffer.Count == pLen)
+        if (isMatch && buffer.Count == pLen)
         {
           // Returns the offset of the pattern's first byte, since Position is already past its
           // last byte.

@@ -75,7 +75,6 @@ namespace WPFPlayer
       public string Path { get; set; } = string.Empty;
       public ITEM()
       {
-        ;
       }
       public ITEM(string path, VideoPlayer.PLAYERSCREEN source)
       {

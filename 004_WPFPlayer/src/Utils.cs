@@ -30,112 +30,112 @@ namespace WPFPlayer
     {
       // f, r and i are the fixed input positions of the front, rear and interior paths.
       int f = 0, r = 1, i = 2;
-      PLAYLIST.ITEM[] f1 = new PLAYLIST.ITEM[3];
-      PLAYLIST.ITEM[] s1 = new PLAYLIST.ITEM[3];
-      for (int j = 0; j < s1.Length; j++)
+      PLAYLIST.ITEM[] cameras = new PLAYLIST.ITEM[3];
+      PLAYLIST.ITEM[] screens = new PLAYLIST.ITEM[3];
+      for (int j = 0; j < screens.Length; j++)
       {
-        s1[j] = new PLAYLIST.ITEM();
+        screens[j] = new PLAYLIST.ITEM();
       }
-      f1[f] = new PLAYLIST.ITEM(inFiles_[0], VideoPlayer.PLAYERSCREEN.FRONT);
-      f1[r] = new PLAYLIST.ITEM(inFiles_[1], VideoPlayer.PLAYERSCREEN.REAR);
-      f1[i] = new PLAYLIST.ITEM(inFiles_[2], VideoPlayer.PLAYERSCREEN.IN);
+      cameras[f] = new PLAYLIST.ITEM(inFiles_[0], VideoPlayer.PLAYERSCREEN.FRONT);
+      cameras[r] = new PLAYLIST.ITEM(inFiles_[1], VideoPlayer.PLAYERSCREEN.REAR);
+      cameras[i] = new PLAYLIST.ITEM(inFiles_[2], VideoPlayer.PLAYERSCREEN.IN);
 
       switch (playerScreen_)
       {
         case VideoPlayer.PLAYERSCREEN.FRONT_REAR_IN:
         default:
           {
-            s1[0] = f1[f];
-            s1[1] = f1[r];
-            s1[2] = f1[i];
+            screens[0] = cameras[f];
+            screens[1] = cameras[r];
+            screens[2] = cameras[i];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.FRONT_IN_REAR:
           {
-            s1[0] = f1[f];
-            s1[1] = f1[i];
-            s1[2] = f1[r];
+            screens[0] = cameras[f];
+            screens[1] = cameras[i];
+            screens[2] = cameras[r];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.REAR_FRONT_IN:
           {
-            s1[0] = f1[r];
-            s1[1] = f1[f];
-            s1[2] = f1[i];
+            screens[0] = cameras[r];
+            screens[1] = cameras[f];
+            screens[2] = cameras[i];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.REAR_IN_FRONT:
           {
-            s1[0] = f1[r];
-            s1[1] = f1[i];
-            s1[2] = f1[f];
+            screens[0] = cameras[r];
+            screens[1] = cameras[i];
+            screens[2] = cameras[f];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.IN_FRONT_REAR:
           {
-            s1[0] = f1[i];
-            s1[1] = f1[f];
-            s1[2] = f1[r];
+            screens[0] = cameras[i];
+            screens[1] = cameras[f];
+            screens[2] = cameras[r];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.IN_REAR_FRONT:
           {
-            s1[0] = f1[i];
-            s1[1] = f1[r];
-            s1[2] = f1[f];
+            screens[0] = cameras[i];
+            screens[1] = cameras[r];
+            screens[2] = cameras[f];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.FRONT_REAR:
           {
             // In two-screen layouts a missing first camera lets the second one take screen 0,
             // leaving screen 1 empty.
-            s1[0] = ExistFile(f1[f].Path) ? f1[f] : f1[r];
-            s1[1] = ExistFile(f1[f].Path) ? f1[r] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[f].Path) ? cameras[f] : cameras[r];
+            screens[1] = ExistFile(cameras[f].Path) ? cameras[r] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.REAR_FRONT:
           {
-            s1[0] = ExistFile(f1[r].Path) ? f1[r] : f1[f];
-            s1[1] = ExistFile(f1[r].Path) ? f1[f] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[r].Path) ? cameras[r] : cameras[f];
+            screens[1] = ExistFile(cameras[r].Path) ? cameras[f] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.FRONT_IN:
           {
-            s1[0] = ExistFile(f1[f].Path) ? f1[f] : f1[i];
-            s1[1] = ExistFile(f1[f].Path) ? f1[i] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[f].Path) ? cameras[f] : cameras[i];
+            screens[1] = ExistFile(cameras[f].Path) ? cameras[i] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.IN_FRONT:
           {
-            s1[0] = ExistFile(f1[i].Path) ? f1[i] : f1[f];
-            s1[1] = ExistFile(f1[i].Path) ? f1[f] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[i].Path) ? cameras[i] : cameras[f];
+            screens[1] = ExistFile(cameras[i].Path) ? cameras[f] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.REAR_IN:
           {
-            s1[0] = ExistFile(f1[r].Path) ? f1[r] : f1[i];
-            s1[1] = ExistFile(f1[r].Path) ? f1[i] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[r].Path) ? cameras[r] : cameras[i];
+            screens[1] = ExistFile(cameras[r].Path) ? cameras[i] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.IN_REAR:
           {
-            s1[0] = ExistFile(f1[i].Path) ? f1[i] : f1[r];
-            s1[1] = ExistFile(f1[i].Path) ? f1[r] : new PLAYLIST.ITEM();
+            screens[0] = ExistFile(cameras[i].Path) ? cameras[i] : cameras[r];
+            screens[1] = ExistFile(cameras[i].Path) ? cameras[r] : new PLAYLIST.ITEM();
             break;
           }
         case VideoPlayer.PLAYERSCREEN.FRONT:
           {
-            s1[0] = f1[f];
+            screens[0] = cameras[f];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.REAR:
           {
-            s1[0] = f1[r];
+            screens[0] = cameras[r];
             break;
           }
         case VideoPlayer.PLAYERSCREEN.IN:
           {
-            s1[0] = f1[i];
+            screens[0] = cameras[i];
             break;
           }
       } // switch
@@ -146,22 +146,22 @@ namespace WPFPlayer
           playerScreen_ == VideoPlayer.PLAYERSCREEN.REAR ||
           playerScreen_ == VideoPlayer.PLAYERSCREEN.IN)
       {
-        if (!ExistFile(s1[0].Path))
+        if (!ExistFile(screens[0].Path))
         {
-          s1[0] = f1[f];
+          screens[0] = cameras[f];
         }
-        if (!ExistFile(s1[0].Path))
+        if (!ExistFile(screens[0].Path))
         {
-          s1[0] = f1[r];
+          screens[0] = cameras[r];
         }
-        if (!ExistFile(s1[0].Path))
+        if (!ExistFile(screens[0].Path))
         {
-          s1[0] = f1[i];
+          screens[0] = cameras[i];
         }
       }
       // Drops empty placeholders and items whose files do not exist.
-      s1 = s1.Where(d => ExistFile(d.Path)).ToArray();
-      return s1;
+      screens = screens.Where(d => ExistFile(d.Path)).ToArray();
+      return screens;
     } // FileSelector()
   } // class Utils
 }
