@@ -1,4 +1,4 @@
-// Stand-in for DirectShowLib-2005, part 3: the filter graph manager. It links the stand-in
+// Stand-in for DirectShowLib-2005: the filter graph manager. It links the stand-in
 // filters and keeps a clock: the position moves with real time times the rate while running and
 // stops at the duration of the longest loaded file.
 using System;

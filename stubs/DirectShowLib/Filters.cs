@@ -1,4 +1,4 @@
-// Stand-in for DirectShowLib-2005, part 2: the filters. Each filter has pins that link and unlink
+// Stand-in for DirectShowLib-2005: the filters. Each filter has pins that link and unlink
 // as DirectShow's do; the file facts come from ffprobe and the frames from ffmpeg
 // (StubMedia.MediaFile). Nothing is drawn: a renderer keeps its window settings and hands out
 // the current frame through IBasicVideo.GetCurrentImage.

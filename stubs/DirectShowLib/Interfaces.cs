@@ -1,4 +1,4 @@
-// Stand-in for DirectShowLib-2005 (DirectShow.NET), part 1: the DirectShow types, enums and
+// Stand-in for DirectShowLib-2005 (DirectShow.NET): the DirectShow types, enums and
 // interfaces that DsPlayer's VideoPlayer uses, and nothing more. DirectShow itself, a Windows
 // media framework with its filters and renderers, is not rebuilt: see FilterGraph.cs and
 // Filters.cs for what stands in for it.
